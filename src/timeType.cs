@@ -1,0 +1,7 @@
+/// <summary>Which clock a ClockAnimator shows.</summary>
+public enum timeType {
+	currentTime,
+	newYorkTime,
+	tokyoTime,
+	londonTime
+}
