@@ -14,7 +14,7 @@ public static class Scenes
         Host.AddScene("MainMenu", MainMenu);
         Host.AddScene("Table1", Table);
         Host.AddScene("TableSelection", Selection);
-        Host.AddResource("PluginService", Host.Prefab(Make("PluginService", null, typeof(PluginService))));
+        Host.Build(() => Host.AddResource("PluginService", Host.Prefab(Make("PluginService", null, typeof(PluginService)))));
     }
 
     public static GameObject Make(string name, Transform parent = null, params Type[] components)
@@ -113,6 +113,7 @@ public static class Scenes
         gm.balls = reserves;
         gm.helpPanel = Make("HelpPanel", ui.transform);
         gm.ratePanel = Make("RatePanel", ui.transform);
+        gm.ratePanel.SetActive(false);
 
         Score sc = Make("Score", ui.transform, typeof(Text)).AddComponent<Score>();
         sc.heighScoreText = Label("HighScore", ui.transform);

@@ -28,7 +28,7 @@ namespace UnityEngine
         /// <summary>Clears everything: objects, scenes, time, input and PlayerPrefs in memory.</summary>
         public static void Reset()
         {
-            objects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); resources.Clear(); scenes.Clear();
+            objects.Clear(); coroutines.Clear(); errors.Clear(); invokes.Clear(); destroys.Clear(); resources.Clear(); scenes.Clear();
             pendingAwake = null; pendingLoad = null; activeScene = -1; frame = 0; fixedTime = 0;
             Time.time = Time.deltaTime = Time.timeSinceLevelLoad = Time.realtimeSinceStartup = 0;
             Time.timeScale = 1; Time.fixedDeltaTime = 0.02f;
@@ -227,17 +227,26 @@ namespace UnityEngine
             return methods[(t, name)] = mi;
         }
 
+        /// <summary>Exceptions that scripts threw, as Unity's console would show them.</summary>
+        public static readonly List<string> errors = new();
+        static void LogException(Exception e, string where)
+        {
+            errors.Add(where + ": " + e.GetType().Name + ": " + e.Message);
+            Console.WriteLine($"{e.GetType().Name} in {where}: {e.Message}\n{e.StackTrace}");
+        }
+
         internal static void Call(MonoBehaviour m, string name, object arg = null)
         {
             MethodInfo mi = Method(m.GetType(), name);
             if (mi == null) return;
             object[] args = mi.GetParameters().Length == 1 ? new[] { arg } : null;
             object r;
+            // As in Unity, an exception in one script is logged and the frame goes on.
             try { r = mi.Invoke(m, args); }
             catch (TargetInvocationException e) when (e.InnerException != null)
             {
-                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-                throw;
+                LogException(e.InnerException, m.GetType().Name + "." + name);
+                return;
             }
             if (r is IEnumerator routine) StartCoroutine(m, routine);
         }
@@ -322,7 +331,7 @@ namespace UnityEngine
                 IEnumerator top = c.stack.Peek();
                 bool more;
                 try { more = top.MoveNext(); }
-                catch { c.done = true; throw; }
+                catch (Exception e) { c.done = true; LogException(e, c.owner.GetType().Name + " coroutine"); return; }
                 if (c.done) return;
                 if (!more) { c.stack.Pop(); continue; }
                 object y = top.Current;

@@ -1,0 +1,49 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from a fresh engine, its own PlayerPrefs file and the example's build list.
+/// The time server's host is sent to a missing folder, so the time falls back to this machine's clock.</summary>
+public abstract class GameTest : IDisposable
+{
+    protected readonly string folder = Directory.CreateTempSubdirectory("pinball").FullName;
+
+    protected GameTest()
+    {
+        Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(folder, "prefs.txt"));
+        Environment.SetEnvironmentVariable("WWW_MAP", "api.timezonedb.com=" + Path.Combine(folder, "none"));
+        Host.Reset();
+        PluginService.Instance = null;
+        EZ_Time.isReady = false;
+        AudioSource.played.Clear();
+        AndroidJavaObject.calls.Clear();
+        Scenes.Register();
+    }
+
+    public void Dispose() => Directory.Delete(folder, true);
+
+    protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
+    protected static GameObject Obj(string name) => GameObject.Find(name);
+    protected static string Label(string name) => GameObject.Find(name).GetComponent<Text>().text;
+    protected static int Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex;
+    protected static PluginService Service => PluginService.Instance;
+
+    /// <summary>Loads a scene and runs its first frame (Start).</summary>
+    protected static void Load(int scene)
+    {
+        Host.LoadScene(scene);
+        Host.Step();
+    }
+
+    /// <summary>Steps frames until the condition holds, waiting for real time where the game waits for I/O.</summary>
+    protected static void Until(Func<bool> done, int frames = 500)
+    {
+        for (int i = 0; i < frames && !done(); i++) { Host.Step(); System.Threading.Thread.Sleep(2); }
+        Assert.True(done());
+    }
+}
