@@ -174,6 +174,29 @@ public static class Scenes
         pm.hsText = Many(10, i => Label("phs" + i, pm.pauseMenuCanvas.transform));
         pm.flippers = flippers;
         pm.confirmDialog = Label("Confirm", pm.pauseMenuCanvas.transform);
+        pm.posCompare = Make("PosCompare").transform;
+        pm.posCompare.position = new Vector3(0, -3, 0);
+        pm.sound = Make("SoundButton", pm.pauseMenuCanvas.transform).AddComponent<Image>();
+        pm.soundOn = new Sprite { name = "soundOn" };
+        pm.soundOff = new Sprite { name = "soundOff" };
+        Slider slider(string name, float max)
+        {
+            Slider s = Make(name, pm.pauseMenuCanvas.transform).AddComponent<Slider>();
+            s.maxValue = max;
+            return s;
+        }
+        pm.massBall = slider("MassBall", 1);
+        pm.gravityBall = slider("GravityBall", 1);
+        pm.forcePaddles = slider("ForcePaddles", 1);
+        pm.massBallOn = Make("MassBallOn", pm.pauseMenuCanvas.transform);
+        pm.massBallOff = Make("MassBallOff", pm.pauseMenuCanvas.transform);
+        pm.gravityBallOn = Make("GravityBallOn", pm.pauseMenuCanvas.transform);
+        pm.gravityBallOff = Make("GravityBallOff", pm.pauseMenuCanvas.transform);
+        pm.forcePaddlesOn = Make("ForcePaddlesOn", pm.pauseMenuCanvas.transform);
+        pm.forcePaddlesOff = Make("ForcePaddlesOff", pm.pauseMenuCanvas.transform);
+        pm.massBallOj = Label("MassBallText", pm.pauseMenuCanvas.transform, "Mass");
+        pm.gravityBallOj = Label("GravityBallText", pm.pauseMenuCanvas.transform, "Gravity");
+        pm.forcePaddlesOj = Label("ForcePaddlesText", pm.pauseMenuCanvas.transform, "Force");
     }
 
     /// <summary>The table selection: each table button calls GameMaster.LevelLoad.</summary>
