@@ -78,7 +78,6 @@ public class PokeDex : MonoBehaviour {
 					count++;
 					if(PlayerPrefs.HasKey("PokemonEvo1_"+i)){
 						poke1.GetComponent<Image>().color = new Color32(255,255,255,255);
-						countFind++;
 						if(PlayerPrefs.HasKey("FixV17") || PlayerPrefs.GetInt("FixV17") != 0){
 							poke1.GetComponent<PokeDexElement>().times.text = ""+PlayerPrefs.GetInt("PokemonEvo1_"+i);
 						}else{

@@ -32,7 +32,8 @@ namespace UnityEngine
             pendingAwake = null; pendingLoad = null; activeScene = -1; frame = 0; fixedTime = 0;
             Time.time = Time.deltaTime = Time.timeSinceLevelLoad = Time.realtimeSinceStartup = 0;
             Time.timeScale = 1; Time.fixedDeltaTime = 0.02f;
-            Input.Reset(); PlayerPrefs.Unload(); Physics2D.ignored.Clear(); Application.Reset();
+            Input.Reset(); PlayerPrefs.Unload(); GUI.lastLabel = null;
+            Screen.width = 720; Screen.height = 1280; Screen.sleepTimeout = SleepTimeout.SystemSetting; Physics2D.ignored.Clear(); Application.Reset();
         }
 
         // ---- scenes and building ----
