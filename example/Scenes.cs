@@ -69,13 +69,16 @@ public static class Scenes
 
     public static void MainMenu()
     {
-        MainCamera();
+        PluginJava pj = MainCamera().GetComponent<PluginJava>();
         Make("PluginService", null, typeof(PluginService));
         Sound();
         Loading();
         Make("SetLanguage", null, typeof(SetLanguage));
         GameObject menu = Make("ButtonMainMenu", null, typeof(Animator));
         ButtonMainMenu bm = menu.AddComponent<ButtonMainMenu>();
+        pj.btmain = bm;
+        pj.userInvite = Label("InvitationText", menu.transform);
+        pj.userInvite.gameObject.SetActive(false);
         bm.multiplayer = Make("MultiPlayerButton", menu.transform);
         Label("Label", bm.multiplayer.transform, "MultiPlayer (beta)").gameObject.AddComponent<TranslateText>();
         Label("Start", menu.transform, "START").gameObject.AddComponent<TranslateText>();
@@ -99,7 +102,7 @@ public static class Scenes
     /// <summary>A table with its launcher, flippers, a bumper, the PINBALL / FLIPPER letters and the pause menu.</summary>
     public static void Table()
     {
-        MainCamera();
+        PluginJava pj = MainCamera().GetComponent<PluginJava>();
         SoundManager sm = Sound();
         Loading();
         GameObject ball = Ball("Ball", SpringPosition + new Vector3(0, 0.8f, 0), true);
@@ -121,6 +124,19 @@ public static class Scenes
         sc.hs = Make("HighScorePanel", ui.transform);
         sc.hsText = Many(10, i => Label("hs" + i, sc.hs.transform));
         sc.scoreTextEffect = popup;
+        sc.timeMatch = Label("TimeMatch", ui.transform);
+        sc.meWin = Label("MeWin", ui.transform);
+        sc.youWin = Label("YouWin", ui.transform);
+        foreach (Text t in new[] { sc.timeMatch, sc.meWin, sc.youWin }) t.gameObject.SetActive(false);
+
+        DisConnectControl dsc = Make("DisConnect", ui.transform, typeof(Animator)).AddComponent<DisConnectControl>();
+        dsc.winLose = Make("WinLose", dsc.transform);
+        dsc.userName = Label("WinLoseName", dsc.winLose.transform);
+        dsc.scoreMe = Label("ScoreMe", dsc.winLose.transform);
+        dsc.scoreYou = Label("ScoreYou", dsc.winLose.transform);
+        dsc.result = Label("Result", dsc.winLose.transform);
+        dsc.disConnectUserName = Label("DisConnectName", dsc.transform);
+        pj.dsc = dsc;
 
         Diepoint dp = Make("Diepoint").AddComponent<Diepoint>();
         dp.transform.position = new Vector3(0, -6, 0);
@@ -173,6 +189,7 @@ public static class Scenes
         pm.pauseButton.transform.position = new Vector3(-2.3f, 4.5f, 0);
         pm.hsText = Many(10, i => Label("phs" + i, pm.pauseMenuCanvas.transform));
         pm.flippers = flippers;
+        pj.psMenu = pm;
         pm.confirmDialog = Label("Confirm", pm.pauseMenuCanvas.transform);
         pm.posCompare = Make("PosCompare").transform;
         pm.posCompare.position = new Vector3(0, -3, 0);
