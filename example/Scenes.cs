@@ -88,7 +88,7 @@ public static class Scenes
 
     public static GameObject Ball(string name, Vector3 position, bool inPlay)
     {
-        GameObject b = Make(name, null, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(SpriteRenderer), typeof(Ball2d));
+        GameObject b = Make(name, null, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(SpriteRenderer), typeof(Ball2d), typeof(BallCheckGoldZoom));
         b.tag = "Ball";
         b.layer = LayerMask.NameToLayer("Ball");
         b.transform.position = position;

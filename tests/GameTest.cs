@@ -33,6 +33,18 @@ public abstract class GameTest : IDisposable
     protected static int Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex;
     protected static PluginService Service => PluginService.Instance;
 
+    /// <summary>Adds a part to the running scene as the scene file would hold it: Awake runs after setup.</summary>
+    protected static T Add<T>(string name, Action<T> setup = null, Transform parent = null) where T : Component, new()
+    {
+        T c = null;
+        Host.Build(() => { c = Scenes.Make(name, parent).AddComponent<T>(); setup?.Invoke(c); });
+        return c;
+    }
+
+    protected static GameObject Ball => UnityEngine.Object.FindObjectOfType<Diepoint>().ball;
+    protected static Rigidbody2D Body => Ball.GetComponent<Rigidbody2D>();
+    protected static Score Sc => UnityEngine.Object.FindObjectOfType<Score>();
+
     /// <summary>Loads a scene and runs its first frame (Start).</summary>
     protected static void Load(int scene)
     {
