@@ -8,11 +8,13 @@ public static class Scenes
 {
     public static readonly Vector3 SpringPosition = new Vector3(2.5f, -4.2f, 0);
 
-    /// <summary>Registers the build list: 0 the main menu, 1 a table, 2 (the last) the table selection.</summary>
-    public static void Register()
+    /// <summary>Registers the build list: 0 the main menu, 1..tables the tables, the last the table selection.
+    /// The last table also gets the parts that build adds.</summary>
+    public static void Register(int tables = 1, Action parts = null)
     {
         Host.AddScene("MainMenu", MainMenu);
-        Host.AddScene("Table1", Table);
+        for (int i = 1; i <= tables; i++)
+            Host.AddScene("Table" + i, i < tables || parts == null ? Table : () => { Table(); parts(); });
         Host.AddScene("TableSelection", Selection);
         Host.Build(() => Host.AddResource("PluginService", Host.Prefab(Make("PluginService", null, typeof(PluginService)))));
     }

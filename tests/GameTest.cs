@@ -25,6 +25,15 @@ public abstract class GameTest : IDisposable
         Scenes.Register();
     }
 
+    /// <summary>A build list whose last table, number n, also holds the given parts; that table is loaded.</summary>
+    protected static void Table(int n, Action parts)
+    {
+        Host.Reset();
+        PluginService.Instance = null;
+        Scenes.Register(n, parts);
+        Host.LoadScene(n);
+    }
+
     public void Dispose() => Directory.Delete(folder, true);
 
     protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();

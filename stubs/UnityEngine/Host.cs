@@ -103,7 +103,13 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             Time.timeSinceLevelLoad += Time.deltaTime;
             Input.BeginFrame();
-            foreach (MonoBehaviour m in Running()) if (!m.started && m.enabled && Alive(m)) { m.started = true; Call(m, "Start"); }
+            // Scripts that a Start creates start in the same frame, before any update.
+            for (int n = 0; n < 10; n++)
+            {
+                var starting = Running().Where(m => !m.started).ToList();
+                if (starting.Count == 0) break;
+                foreach (MonoBehaviour m in starting) if (!m.started && m.enabled && Alive(m)) { m.started = true; Call(m, "Start"); }
+            }
             fixedTime += Time.deltaTime;
             for (int n = 0; fixedTime >= Time.fixedDeltaTime && n < 8; n++)
             {
