@@ -190,8 +190,8 @@ public class CircleLucky : MonoBehaviour
     {
         if (col.CompareTag("Ball") && canCollision)
         {
-            // Assigns true, the value it already had, so canCollision never blocks a later entry.
-            canCollision = true;
+            // Blocks a second entry until DelayCanCollision opens the wheel again.
+            canCollision = false;
             // Falling ball picks the colour; rising ball is caught and spun.
             if (col.GetComponent<Rigidbody2D>().velocity.y <= 0)
             {

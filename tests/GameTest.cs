@@ -20,6 +20,7 @@ public abstract class GameTest : IDisposable
         Host.Reset();
         PluginService.Instance = null;
         EZ_Time.isReady = false;
+        LanguageDictionary.stringList = new System.Collections.Generic.Dictionary<string, string>();
         AudioSource.played.Clear();
         AndroidJavaObject.calls.Clear();
         Scenes.Register();

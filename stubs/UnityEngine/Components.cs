@@ -189,11 +189,21 @@ namespace UnityEngine
         public bool enabled = true;
         public int sortingOrder;
         public Material sharedMaterial = new Material();
-        [NonSerialized] Material own;
+        [NonSerialized] bool ownMaterial;
+        /// <summary>The renderer's own copy of its material, made at first use, as in Unity.</summary>
         public Material material
         {
-            get { if (own == null) { own = new Material(); foreach (var kv in sharedMaterial.offsets) own.offsets[kv.Key] = kv.Value; } return own; }
-            set => own = value;
+            get
+            {
+                if (!ownMaterial)
+                {
+                    var copy = new Material();
+                    foreach (var kv in sharedMaterial.offsets) copy.offsets[kv.Key] = kv.Value;
+                    sharedMaterial = copy; ownMaterial = true;
+                }
+                return sharedMaterial;
+            }
+            set { sharedMaterial = value; ownMaterial = true; }
         }
         public Bounds bounds
         {
