@@ -282,10 +282,11 @@ public class ChangebackgroundPoint : MonoBehaviour
     IEnumerator fadeout()
     {
         int alpha = 50;
-        // Rises from 50 by 15 per step and reaches 255 after 14 steps, so byte never overflows.
+        // Rises from 50 by 15 per step; the 14th step would reach 260, so it stops at 255 and the
+        // ball ends fully opaque.
         while (alpha < 255 && currentBallOJ)
         {
-            alpha += 15;
+            alpha = alpha + 15 > 255 ? 255 : alpha + 15;
             var temp = (Color32)currentBallOJ.GetComponent<SpriteRenderer>().color;
             temp.a = (byte)alpha;
             currentBallOJ.GetComponent<SpriteRenderer>().color = temp;

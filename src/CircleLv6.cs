@@ -370,8 +370,8 @@ public class CircleLv6 : MonoBehaviour {
 						dp.ball.GetComponent<SpriteRenderer>().sprite = ballBonus;
 					}
 					center.enabled = true;
-					StartrotationInLoop();
 					canRotationIn = true;
+					StartrotationInLoop();
 					// The PlayerPrefs key records the unlock locally, so the achievement is sent
 					// once and only while online.
 					if(!PlayerPrefs.HasKey(Googleid.achievement_completed_score_x10) 
