@@ -86,6 +86,19 @@ public class PauseSaveTests : GameTest
     }
 
     [Fact]
+    public void ResetBallReturnsAStuckBallToTheLauncherAndResumes()
+    {
+        Load(1);
+        var pm = Find<PauseMenu>();
+        pm.PauseButton();
+        Ball.transform.position = new Vector3(0, 2, 0);
+        pm.ResetBall();
+        Assert.Equal(Scenes.SpringPosition.x, Ball.transform.position.x);
+        Assert.False(pm.isPause);
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
     public void HighScoreDialogAppPauseAndQuit()
     {
         PlayerPrefs.SetString("hs_1_9", "900");

@@ -117,6 +117,26 @@ public class StartTests : GameTest
         Assert.Contains(AudioSource.played, p => p.clip == "flipper");
     }
 
+    [Fact]
+    public void Table7SubFlipperFollowsItsSetting()
+    {
+        Load(1);
+        Find<Spring>().flipperReady = true;
+        Host.Build(() => Scenes.Make("SubFlipper", null, typeof(Rigidbody2D)).AddComponent<Flipper2d>().isLv7 = true);
+        var sub = Obj("SubFlipper").GetComponent<Rigidbody2D>();
+        Input.SetTouches(new Touch(new Vector2(600, 300), TouchPhase.Began));
+        Host.Step(3);
+        Assert.True(sub.velocity.y < 0);
+        Assert.Equal(0f, PlayerPrefs.GetFloat("subflipperOn", -1));
+
+        PlayerPrefs.SetFloat("subflipperOn", 1);
+        Host.Build(() => Scenes.Make("SubFlipper2", null, typeof(Rigidbody2D)).AddComponent<Flipper2d>().isLv7 = true);
+        sub = Obj("SubFlipper2").GetComponent<Rigidbody2D>();
+        Input.SetTouches(new Touch(new Vector2(600, 300), TouchPhase.Began));
+        Host.Step(3);
+        Assert.True(sub.velocity.y > 0);
+    }
+
     static void Drain(Diepoint dp)
     {
         dp.ball.transform.position = new Vector3(0, -8, 0);
