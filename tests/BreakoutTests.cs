@@ -30,12 +30,6 @@ public class BreakoutTests : GameTest
 
     static Brick[] Bricks => Obj("Grid").GetComponentsInChildren<Brick>();
 
-    void Play()
-    {
-        Host.Step();
-        Find<Spring>().ready = false;
-    }
-
     [Fact]
     public void BreakingEveryBrickBuildsTheNextLevelWithItsMultiplierAndExtraBall()
     {

@@ -51,6 +51,21 @@ public abstract class GameTest : IDisposable
         return c;
     }
 
+    /// <summary>A part built inside a scene builder (whose Build runs Awake afterwards).</summary>
+    protected static T Part<T>(string name, Action<T> setup = null) where T : Component, new()
+    {
+        var c = Scenes.Make(name).AddComponent<T>();
+        setup?.Invoke(c);
+        return c;
+    }
+
+    /// <summary>Runs the first frame and puts the ball in play.</summary>
+    protected static void Play()
+    {
+        Host.Step();
+        UnityEngine.Object.FindObjectOfType<Spring>().ready = false;
+    }
+
     protected static GameObject Ball => UnityEngine.Object.FindObjectOfType<Diepoint>().ball;
     protected static Rigidbody2D Body => Ball.GetComponent<Rigidbody2D>();
     protected static Score Sc => UnityEngine.Object.FindObjectOfType<Score>();

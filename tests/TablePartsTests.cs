@@ -9,13 +9,6 @@ public class TablePartsTests : GameTest
     // The table is loaded and each test adds its parts before the first frame, as a scene holds them.
     public TablePartsTests() => Host.LoadScene(1);
 
-    /// <summary>Runs the first frame and puts the ball in play.</summary>
-    static void Play()
-    {
-        Host.Step();
-        Object.FindObjectOfType<Spring>().ready = false;
-    }
-
     static GameObject Sprite(string name, Transform parent = null) => Scenes.Make(name, parent, typeof(SpriteRenderer));
 
     [Fact]

@@ -6,19 +6,6 @@ using Xunit;
 /// <summary>Tables 1, 2, 3 and 5: letters, word lane, monsters, slot machine and mini-games (J28, J29, J31).</summary>
 public class TablesOneToFiveTests : GameTest
 {
-    static void Play()
-    {
-        Host.Step();
-        Object.FindObjectOfType<Spring>().ready = false;
-    }
-
-    static T Part<T>(string name, System.Action<T> setup = null) where T : Component, new()
-    {
-        var c = Scenes.Make(name).AddComponent<T>();
-        setup?.Invoke(c);
-        return c;
-    }
-
     [Fact]
     public void BumperHitsLightPinballAndTheFullWordGivesX4AndAnExtraBall()
     {

@@ -6,19 +6,6 @@ using Xunit;
 /// <summary>Tables 6 to 11: rings, cannon, symbol rows, snowman, rainbow and clock (J32-J37).</summary>
 public class TablesSixToElevenTests : GameTest
 {
-    static void Play()
-    {
-        Host.Step();
-        Object.FindObjectOfType<Spring>().ready = false;
-    }
-
-    static T Part<T>(string name, System.Action<T> setup = null, Transform parent = null) where T : Component, new()
-    {
-        var c = Scenes.Make(name, parent).AddComponent<T>();
-        setup?.Invoke(c);
-        return c;
-    }
-
     static SpriteRenderer Sprite(string name, Transform parent = null) => Scenes.Make(name, parent).AddComponent<SpriteRenderer>();
 
     CircleLv6 rings;
