@@ -137,6 +137,43 @@ public class StartTests : GameTest
         Assert.True(sub.velocity.y > 0);
     }
 
+    [Fact]
+    public void ScoringTakesTheHighestMultiplierAndShowsThePopup()
+    {
+        Load(1);
+        Play();
+        Sc.x2 = true;
+        Sc.x5 = true;
+        Sc.AddScore(40, Vector3.zero);
+        Assert.Equal(200, Sc.score);
+        Assert.Equal("200", Sc.GetComponent<UnityEngine.UI.Text>().text);
+        var popup = Find<AddScoreTextEffect>();
+        Assert.Equal("+200", popup.score.text);
+        Host.Seconds(1.1f);
+        Assert.True(Find<AddScoreTextEffect>() == null);
+        Find<Spring>().ready = true;
+        Sc.AddScore(40, Vector3.zero);
+        Assert.Equal(200, Sc.score);
+    }
+
+    [Fact]
+    public void AStuckBallIsResetAndThePortOpensAgain()
+    {
+        Load(1);
+        Play();
+        var port = Find<PortSpring>();
+        Find<Spring>().flipperReady = true;
+        Body.velocity = new Vector2(0, 3);
+        Host.Trigger(port.gameObject, Ball, "Exit");
+        Assert.False(port.opening);
+        Assert.Equal("PortSpringAnimRevert", port.anim.state);
+        Body.velocity = Vector2.zero;
+        Ball.transform.position = new Vector3(0, 1, 0);
+        Host.Seconds(12);
+        Assert.Equal(Scenes.SpringPosition.x, Ball.transform.position.x);
+        Assert.True(port.opening);
+    }
+
     static void Drain(Diepoint dp)
     {
         dp.ball.transform.position = new Vector3(0, -8, 0);
