@@ -68,7 +68,7 @@ namespace UnityEngine
         public Rigidbody2D rigidbody => gameObject.GetComponent<Rigidbody2D>();
         public ContactPoint2D[] contacts { get; }
         /// <summary>What the receiver sees: the other object, and the contact normal pointing to the receiver.</summary>
-        public Collision2D(GameObject other, GameObject self, Vector2 normal)
+        public Collision2D(GameObject other, Vector2 normal)
         {
             gameObject = other;
             contacts = new[] { new ContactPoint2D { collider = other.GetComponent<Collider2D>(), normal = normal, point = other.transform.position } };

@@ -23,13 +23,12 @@ namespace UnityEngine
         static int pendingScene;
         static float fixedTime;
         internal static int activeScene = -1;
-        internal static int frame;
 
         /// <summary>Clears everything: objects, scenes, time, input and PlayerPrefs in memory.</summary>
         public static void Reset()
         {
             objects.Clear(); coroutines.Clear(); errors.Clear(); invokes.Clear(); destroys.Clear(); resources.Clear(); scenes.Clear();
-            pendingAwake = null; pendingLoad = null; activeScene = -1; frame = 0; fixedTime = 0;
+            pendingAwake = null; pendingLoad = null; activeScene = -1; fixedTime = 0;
             Time.time = Time.deltaTime = Time.timeSinceLevelLoad = Time.realtimeSinceStartup = 0;
             Time.timeScale = 1; Time.fixedDeltaTime = 0.02f;
             Input.Reset(); PlayerPrefs.Unload(); GUI.lastLabel = null;
@@ -97,7 +96,6 @@ namespace UnityEngine
 
         static void Frame(float dt)
         {
-            frame++;
             Time.realtimeSinceStartup += dt;
             Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime;
@@ -275,8 +273,8 @@ namespace UnityEngine
         /// <summary>A collision between a and b; normal is the contact normal as a sees it.</summary>
         public static void Collide(GameObject a, GameObject b, Vector2 normal, string phase = "Enter")
         {
-            Send(a, "OnCollision" + phase + "2D", new Collision2D(b, a, normal));
-            Send(b, "OnCollision" + phase + "2D", new Collision2D(a, b, -normal));
+            Send(a, "OnCollision" + phase + "2D", new Collision2D(b, normal));
+            Send(b, "OnCollision" + phase + "2D", new Collision2D(a, -normal));
         }
         /// <summary>Object other enters (phase Enter, Stay, Exit) the trigger collider of trigger.</summary>
         public static void Trigger(GameObject trigger, GameObject other, string phase = "Enter")
