@@ -62,7 +62,8 @@ public class ReadDataLv4 : MonoBehaviour {
 	/// </summary>
 	public void genBrick (int level) {
 		Transform grid = GameObject.Find("Grid").transform;
-		foreach (Transform old in grid) {
+		for (int i = grid.childCount - 1; i >= 0; i--) {
+			Transform old = grid.GetChild(i);
 			old.SetParent(null);
 			Destroy(old.gameObject);
 		}

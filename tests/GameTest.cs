@@ -35,7 +35,12 @@ public abstract class GameTest : IDisposable
         Host.LoadScene(n);
     }
 
-    public void Dispose() => Directory.Delete(folder, true);
+    /// <summary>No script may have thrown: the engine would only have logged it.</summary>
+    public void Dispose()
+    {
+        Directory.Delete(folder, true);
+        Assert.Empty(Host.errors);
+    }
 
     protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
     protected static GameObject Obj(string name) => GameObject.Find(name);

@@ -212,6 +212,7 @@ public class StartTests : GameTest
     {
         PlayerPrefs.SetString("hs_1_9", "300");
         Load(1);
+        Host.Seconds(10);
         var dp = Find<Diepoint>();
         var sc = Find<Score>();
         Find<GameMaster>().numberBall = 0;

@@ -150,7 +150,7 @@ public class TablePartsTests : GameTest
         Host.Trigger(Obj("Light1"), Ball);
         Assert.Equal(15000, Sc.score);
         Assert.Equal(2, lights.ticked);
-        Host.Seconds(0.8f);
+        Host.Seconds(1);
         Assert.False(Obj("Light0").GetComponent<BumpLightTicked>().statusOn);
 
         Host.Collide(Obj("TimesBumper"), Ball);

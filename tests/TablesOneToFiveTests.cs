@@ -306,18 +306,28 @@ public class TablesOneToFiveTests : GameTest
             c.rotations = Enumerable.Range(0, 15).Select(i => i * 24f).ToArray();
             c.colors = Enumerable.Range(0, 15).Select(i => Color.white).ToArray();
         });
+        // The wheel's collider is on only while the ball is in the secret zone (armed by a lane pass).
+        var zone = Add<CheckZoom>("Zone", z => { z.haveEnter = true; z.layerIgnore = 1 << LayerMask.NameToLayer("ZoneWall"); });
         Host.Step();
+        Body.velocity = new Vector2(0, 3);
+        Host.Trigger(zone.gameObject, Ball);
+        void Enter()
+        {
+            Host.Step();
+            if (!wheel.GetComponent<Collider2D>().enabled) Host.Step();
+            Host.Trigger(wheel.gameObject, Ball);
+        }
         Body.velocity = new Vector2(0, -2);
-        Host.Trigger(wheel.gameObject, Ball);
+        Enter();
         Assert.StartsWith("You have choosen ", msc.info.text);
         string colour = msc.info.text.Substring("You have choosen ".Length);
         Assert.True(Obj(colour).activeSelf);
 
         Body.velocity = new Vector2(0, 2);
-        Host.Trigger(wheel.gameObject, Ball);
+        Enter();
         Assert.False(Body.isKinematic);
         Host.Seconds(3.1f);
-        Host.Trigger(wheel.gameObject, Ball);
+        Enter();
         Assert.True(Body.isKinematic);
         Assert.Equal(Obj("Center").transform.position, Ball.transform.position);
         Host.Seconds(3);

@@ -23,7 +23,7 @@ namespace UnityEngine
         public override string ToString() => name;
 
         public static void Destroy(Object obj) => Destroy(obj, 0);
-        public static void Destroy(Object obj, float t) { if (Alive(obj)) Host.ScheduleDestroy(obj, Time.time + t); }
+        public static void Destroy(Object obj, float t) { if (Alive(obj)) Host.ScheduleDestroy(obj, Time.now + t); }
         public static void DestroyObject(Object obj) => Destroy(obj, 0);
         public static void DestroyObject(Object obj, float t) => Destroy(obj, t);
         public static void DontDestroyOnLoad(Object target)
@@ -168,7 +168,8 @@ namespace UnityEngine
         public Transform root => parentT == null ? this : parentT.root;
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
-        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
+        // As the engine: the live children by index, so a loop that detaches children skips some.
+        public IEnumerator GetEnumerator() { for (int i = 0; i < children.Count; i++) yield return children[i]; }
 
         public Vector3 lossyScale
         {
@@ -281,7 +282,7 @@ namespace UnityEngine
         internal IEnumerator root;
         internal Stack<IEnumerator> stack = new();
         internal object waiting;
-        internal float resumeAt;
+        internal double resumeAt;
         internal bool done;
     }
 
@@ -301,12 +302,14 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float time { get; internal set; }
+        // Kept in double as the engine keeps its clock, so a near-zero timeScale still moves it.
+        internal static double now, sinceLoad, real;
+        public static float time => (float)now;
         public static float deltaTime { get; internal set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1;
-        public static float timeSinceLevelLoad { get; internal set; }
-        public static float realtimeSinceStartup { get; internal set; }
+        public static float timeSinceLevelLoad => (float)sinceLoad;
+        public static float realtimeSinceStartup => (float)real;
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]

@@ -14,8 +14,8 @@ namespace UnityEngine
     {
         static readonly List<GameObject> objects = new();
         static readonly List<Coroutine> coroutines = new();
-        static readonly List<(MonoBehaviour owner, string method, float at)> invokes = new();
-        static readonly List<(Object obj, float at)> destroys = new();
+        static readonly List<(MonoBehaviour owner, string method, double at)> invokes = new();
+        static readonly List<(Object obj, double at)> destroys = new();
         static readonly Dictionary<string, Object> resources = new();
         internal static readonly List<(string name, Action build)> scenes = new();
         static List<Component> pendingAwake;
@@ -29,7 +29,7 @@ namespace UnityEngine
         {
             objects.Clear(); coroutines.Clear(); errors.Clear(); invokes.Clear(); destroys.Clear(); resources.Clear(); scenes.Clear();
             pendingAwake = null; pendingLoad = null; activeScene = -1; fixedTime = 0;
-            Time.time = Time.deltaTime = Time.timeSinceLevelLoad = Time.realtimeSinceStartup = 0;
+            Time.now = Time.sinceLoad = Time.real = 0; Time.deltaTime = 0;
             Time.timeScale = 1; Time.fixedDeltaTime = 0.02f;
             Input.Reset(); PlayerPrefs.Unload(); GUI.lastLabel = null;
             Screen.width = 720; Screen.height = 1280; Screen.sleepTimeout = SleepTimeout.SystemSetting; Physics2D.ignored.Clear(); Application.Reset();
@@ -60,7 +60,7 @@ namespace UnityEngine
             foreach (GameObject g in objects.ToList())
                 if (g.transform.parent == null && !g.keepOnLoad) DestroyNow(g);
             activeScene = index;
-            Time.timeSinceLevelLoad = 0;
+            Time.sinceLoad = 0;
             Debug.Log($"[host] scene {index} '{scenes[index].name}' loaded");
             Build(scenes[index].build);
         }
@@ -96,10 +96,10 @@ namespace UnityEngine
 
         static void Frame(float dt)
         {
-            Time.realtimeSinceStartup += dt;
+            Time.real += dt;
             Time.deltaTime = dt * Time.timeScale;
-            Time.time += Time.deltaTime;
-            Time.timeSinceLevelLoad += Time.deltaTime;
+            Time.now += (double)dt * Time.timeScale;
+            Time.sinceLoad += (double)dt * Time.timeScale;
             Input.BeginFrame();
             // Scripts that a Start creates start in the same frame, before any update.
             for (int n = 0; n < 10; n++)
@@ -116,7 +116,7 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour m in Running()) if (m.started && Alive(m)) Call(m, "Update");
             foreach (Coroutine c in coroutines.ToList()) if (!c.done && !(c.waiting is WaitForEndOfFrame)) Advance(c, false);
-            foreach (var inv in invokes.Where(v => v.at <= Time.time).ToList())
+            foreach (var inv in invokes.Where(v => v.at <= Time.now).ToList())
             {
                 invokes.Remove(inv);
                 if (Alive(inv.owner)) Call(inv.owner, inv.method);
@@ -124,7 +124,7 @@ namespace UnityEngine
             foreach (MonoBehaviour m in Running()) if (m.started && Alive(m)) Call(m, "LateUpdate");
             foreach (MonoBehaviour m in Running()) if (m.started && Alive(m)) Call(m, "OnGUI");
             foreach (Coroutine c in coroutines.ToList()) if (!c.done && c.waiting is WaitForEndOfFrame) Advance(c, true);
-            foreach (var d in destroys.Where(v => v.at <= Time.time).ToList())
+            foreach (var d in destroys.Where(v => v.at <= Time.now).ToList())
             {
                 destroys.Remove(d);
                 if (Alive(d.obj)) DestroyNow(d.obj);
@@ -188,7 +188,7 @@ namespace UnityEngine
             }
         }
 
-        internal static void ScheduleDestroy(Object obj, float at) => destroys.Add((obj, at));
+        internal static void ScheduleDestroy(Object obj, double at) => destroys.Add((obj, at));
 
         static void DestroyNow(Object obj)
         {
@@ -273,15 +273,20 @@ namespace UnityEngine
         /// <summary>A collision between a and b; normal is the contact normal as a sees it.</summary>
         public static void Collide(GameObject a, GameObject b, Vector2 normal, string phase = "Enter")
         {
+            if (Off(a) || Off(b)) return;
             Send(a, "OnCollision" + phase + "2D", new Collision2D(b, normal));
             Send(b, "OnCollision" + phase + "2D", new Collision2D(a, -normal));
         }
         /// <summary>Object other enters (phase Enter, Stay, Exit) the trigger collider of trigger.</summary>
         public static void Trigger(GameObject trigger, GameObject other, string phase = "Enter")
         {
+            if (Off(trigger) || Off(other)) return;
             Send(trigger, "OnTrigger" + phase + "2D", other.GetComponent<Collider2D>());
             Send(other, "OnTrigger" + phase + "2D", trigger.GetComponent<Collider2D>());
         }
+
+        // The engine sends no collision or trigger message through a disabled collider.
+        static bool Off(GameObject g) { Collider2D c = g.GetComponent<Collider2D>(); return c != null && !c.enabled; }
 
         public static void Pause(bool paused) => Broadcast("OnApplicationPause", paused);
         public static void Focus(bool focus) => Broadcast("OnApplicationFocus", focus);
@@ -307,14 +312,14 @@ namespace UnityEngine
             foreach (Coroutine c in coroutines.Where(which).ToList()) c.done = true;
         }
 
-        internal static void Invoke(MonoBehaviour m, string method, float time) => invokes.Add((m, method, Time.time + time));
+        internal static void Invoke(MonoBehaviour m, string method, float time) => invokes.Add((m, method, Time.now + time));
 
         static bool Ready(Coroutine c, bool endOfFrame)
         {
             switch (c.waiting)
             {
                 case null: return true;
-                case WaitForSeconds _: return Time.time >= c.resumeAt;
+                case WaitForSeconds _: return Time.now >= c.resumeAt;
                 case WaitForEndOfFrame _: return endOfFrame;
                 case Coroutine other: return other.done;
                 case AsyncOperation op: return op.isDone;
@@ -342,7 +347,7 @@ namespace UnityEngine
                 object y = top.Current;
                 if (y is IEnumerator nested) { c.stack.Push(nested); continue; }
                 c.waiting = y;
-                if (y is WaitForSeconds w) c.resumeAt = Time.time + w.seconds;
+                if (y is WaitForSeconds w) c.resumeAt = Time.now + w.seconds;
                 return;
             }
             c.done = true;
