@@ -4,7 +4,8 @@ using UnityEngine;
 /// On the ball: remembers its own parent, and follows the lane gates that CheckCollisionInOut
 /// reports. Passing an entry gate opens the lane (InOutGo shows off), turns off collisions with
 /// the gate's layerIgnore and arms the secret zones; passing the exit gate closes the lane again
-/// (InOutGo pays when it may) and gives the collisions back.
+/// (InOutGo pays when it may) and gives the collisions back, as does a lane closed by someone else
+/// or the ball's end.
 /// </summary>
 public class BallCheckGoldZoom : MonoBehaviour {
 	public bool start;
@@ -23,7 +24,10 @@ public class BallCheckGoldZoom : MonoBehaviour {
 		if (!iog) {
 			return;
 		}
-		if (start && trueFalse && !inLane) {
+		if (inLane && iog.off && !iog.off.activeSelf) {
+			// Someone else closed the lane (the ball was reset onto the spring): forget it.
+			Leave();
+		} else if (start && trueFalse && !inLane) {
 			inLane = true;
 			iog.UpdateEvent(true);
 			if (layerIgnore.value != 0) {
@@ -34,13 +38,22 @@ public class BallCheckGoldZoom : MonoBehaviour {
 				cz.haveEnter = true;
 			}
 		} else if (!trueFalse && inLane) {
-			inLane = false;
-			start = false;
+			Leave();
 			iog.UpdateEvent(false);
-			if (ignoredLayer >= 0) {
-				Physics2D.IgnoreLayerCollision(ignoredLayer, gameObject.layer, false);
-				ignoredLayer = -1;
-			}
+		}
+	}
+
+	// A ball drained inside a lane gives the wall's layer back.
+	void OnDestroy () {
+		Leave();
+	}
+
+	void Leave () {
+		inLane = false;
+		start = false;
+		if (ignoredLayer >= 0) {
+			Physics2D.IgnoreLayerCollision(ignoredLayer, gameObject.layer, false);
+			ignoredLayer = -1;
 		}
 	}
 }

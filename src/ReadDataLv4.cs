@@ -80,8 +80,10 @@ public class ReadDataLv4 : MonoBehaviour {
 				GameObject brick = Instantiate(brickPrefabs[kind - 1], pos, Quaternion.identity);
 				brick.name = id.ToString();
 				brick.transform.SetParent(grid, true);
-				if (!brick.GetComponent<Brick>().isStock) {
-					numberBrick++;
+				Brick b = brick.GetComponent<Brick>();
+				if (!b.isStock) {
+					// A brick with a replacement sprite takes two breaking hits, each counted by Brick.
+					numberBrick += b.imgReplace ? 2 : 1;
 				}
 			}
 		}

@@ -10,7 +10,7 @@ public class BreakoutTests : GameTest
 
     public BreakoutTests() => Build();
 
-    void Build() => Table(4, () =>
+    void Build(Sprite replace = null) => Table(4, () =>
     {
         Scenes.Make("Grid").transform.position = new Vector3(-2, 4, 0);
         GameObject Brick(string name, bool stock)
@@ -19,6 +19,7 @@ public class BreakoutTests : GameTest
             var brick = b.AddComponent<Brick>();
             brick.isStock = stock;
             brick.numberHitBreakStock = 3;
+            if (!stock) brick.imgReplace = replace;
             return b;
         }
         data = Scenes.Make("ReadDataLv4").AddComponent<ReadDataLv4>();
@@ -54,6 +55,20 @@ public class BreakoutTests : GameTest
     }
 
     [Fact]
+    public void BricksWithAReplacementSpriteTakeTwoHitsBeforeTheNextLevel()
+    {
+        Build(new Sprite());
+        Play();
+        var plain = Bricks.Where(b => !b.isStock).ToArray();
+        foreach (var b in plain) Host.Collide(b.gameObject, Ball);
+        Host.Step(2);
+        Assert.Equal(1, data.currentLevel);
+        foreach (var b in plain) Host.Collide(b.gameObject, Ball);
+        Host.Step();
+        Assert.Equal(2, data.currentLevel);
+    }
+
+    [Fact]
     public void StockBricksTakeSeveralHitsAndPayABonus()
     {
         Play();
@@ -77,8 +92,7 @@ public class BreakoutTests : GameTest
         data.timeDurations[3] = 5;
         foreach (var b in Bricks.Take(5)) Host.Collide(b.gameObject, Ball);
         Host.Step(60);
-        Ball.transform.position = new Vector3(0, -8, 0);
-        Host.Step(2);
+        Drain();
         Assert.Equal(0, data.timeDurations[0]);
         Assert.Equal(0, data.timeDurations[3]);
         Assert.Equal(19, Bricks.Length);
@@ -109,8 +123,7 @@ public class BreakoutTests : GameTest
         Play();
         data.currentLevel = 5;
         Find<GameMaster>().numberBall = 0;
-        Ball.transform.position = new Vector3(0, -8, 0);
-        Host.Step(2);
+        Drain();
         Assert.Equal(5, Service.leaderboards[Googleid.leaderboard_top_breakout_level_unlocked]);
         Assert.Equal(5, PlayerPrefs.GetInt("top_breakout_level_unlocked"));
     }

@@ -82,6 +82,22 @@ public abstract class GameTest : IDisposable
         Host.Step();
     }
 
+    /// <summary>One press of Escape: down for a frame, then released.</summary>
+    protected static void Escape()
+    {
+        Input.Press(KeyCode.Escape);
+        Host.Step();
+        Input.Release(KeyCode.Escape);
+        Host.Step();
+    }
+
+    /// <summary>The ball falls past the drain.</summary>
+    protected static void Drain()
+    {
+        Ball.transform.position = new Vector3(0, -8, 0);
+        Host.Step(2);
+    }
+
     /// <summary>Steps frames until the condition holds, waiting for real time where the game waits for I/O.</summary>
     protected static void Until(Func<bool> done, int frames = 500)
     {

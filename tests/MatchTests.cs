@@ -46,8 +46,7 @@ public class MatchTests : GameTest
         Assert.Equal("Win: 4", sc.youWin.text);
         Assert.Equal("Time: 177", sc.timeMatch.text);
 
-        Find<Diepoint>().ball.transform.position = new Vector3(0, -8, 0);
-        Host.Step(2);
+        Drain();
         Assert.False(sc.pause);
         Assert.Equal(Scenes.SpringPosition.x, Find<Diepoint>().ball.transform.position.x);
         Find<GameMaster>().SaveData();
@@ -89,13 +88,9 @@ public class MatchTests : GameTest
         Host.Pause(true);
         Assert.Equal("DialogDisConnect", dsc.anim.state);
         Assert.Equal("Bob", Label("DisConnectName"));
-        Input.Press(KeyCode.Escape);
-        Host.Step();
+        Escape();
         Assert.Equal("QuitRoomrevert", dsc.anim.state);
-        Input.Release(KeyCode.Escape);
-        Host.Step();
-        Input.Press(KeyCode.Escape);
-        Host.Step();
+        Escape();
         Assert.Equal("QuitRoom", dsc.anim.state);
 
         dsc.anim.Play("");
@@ -129,8 +124,7 @@ public class MatchTests : GameTest
 
         Service.online = false;
         Find<GameMaster>().numberBall = 0;
-        Find<Diepoint>().ball.transform.position = new Vector3(0, -8, 0);
-        Host.Step(2);
+        Drain();
         Assert.Empty(Service.leaderboards);
     }
 }

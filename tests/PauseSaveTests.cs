@@ -5,21 +5,13 @@ using Xunit;
 /// <summary>Pause menu, save and resume, help and rate panels (J12-J14).</summary>
 public class PauseSaveTests : GameTest
 {
-    static void Key(KeyCode k)
-    {
-        Input.Press(k);
-        Host.Step();
-        Input.Release(k);
-        Host.Step();
-    }
-
     [Fact]
     public void EscapePausesSavesAndResumes()
     {
         Load(1);
         var pm = Find<PauseMenu>();
         Find<Score>().score = 700;
-        Key(KeyCode.Escape);
+        Escape();
         Assert.True(pm.isPause);
         Assert.Equal(0.00001f, Time.timeScale);
         Assert.Equal("PauseMenuDialogRevert", pm.GetComponent<Animator>().state);
@@ -27,7 +19,7 @@ public class PauseSaveTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("continueMode1"));
         Assert.Equal("700", PlayerPrefs.GetString("Score1"));
 
-        Key(KeyCode.Escape);
+        Escape();
         Assert.False(pm.isPause);
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal("PauseMenuDialog", pm.GetComponent<Animator>().state);

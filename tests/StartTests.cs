@@ -33,13 +33,9 @@ public class StartTests : GameTest
         Assert.Equal("SettingsDialog", anim.state);
         menu.ExitPanel();
         Assert.Equal("SettingsDialog", anim.state);
-        Input.Press(KeyCode.Escape);
-        Host.Step();
+        Escape();
         Assert.Equal("SettingsDialogRevert", anim.state);
-        Input.Release(KeyCode.Escape);
-        Host.Step();
-        Input.Press(KeyCode.Escape);
-        Host.Step();
+        Escape();
         Assert.Equal("ExitDialog", anim.state);
         menu.ComingSoon();
         Assert.Equal("ExitDialog", anim.state);
@@ -174,12 +170,6 @@ public class StartTests : GameTest
         Assert.True(port.opening);
     }
 
-    static void Drain(Diepoint dp)
-    {
-        dp.ball.transform.position = new Vector3(0, -8, 0);
-        Host.Step(2);
-    }
-
     [Fact]
     public void DrainUsesAnExtraBallThenServesTheReserveBalls()
     {
@@ -191,14 +181,14 @@ public class StartTests : GameTest
         dp.isBallBonusCount = 2;
         GameObject first = dp.ball;
 
-        Drain(dp);
+        Drain();
         Assert.Same(first, dp.ball);
         Assert.Equal(1, dp.isBallBonusCount);
         Assert.Equal("Extra Ball: 1", Label("ExtraBall"));
         Assert.Equal(Scenes.SpringPosition.x, dp.ball.transform.position.x);
 
-        Drain(dp);
-        Drain(dp);
+        Drain();
+        Drain();
         Assert.Equal(3, gm.numberBall);
         Assert.Same(gm.balls[3], dp.ball);
         Assert.Same(dp.ball, Find<Spring>().ball);
@@ -217,7 +207,7 @@ public class StartTests : GameTest
         var sc = Find<Score>();
         Find<GameMaster>().numberBall = 0;
         sc.score = 500;
-        Drain(dp);
+        Drain();
 
         Assert.True(sc.pause);
         Assert.Equal(500, sc.heighScores[9]);
@@ -241,7 +231,7 @@ public class StartTests : GameTest
         Load(1);
         var sc = Find<Score>();
         Find<GameMaster>().numberBall = 0;
-        Drain(Find<Diepoint>());
+        Drain();
         Assert.True(Obj("HighScorePanel").activeSelf);
         Assert.True(Obj("RatePanel") == null);
         sc.Close();

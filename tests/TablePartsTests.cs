@@ -198,11 +198,8 @@ public class TablePartsTests : GameTest
         Assert.False(bound.GetComponent<SpriteRenderer>().enabled);
     }
 
-    [Fact]
-    public void LaneGatesOpenTheLaneArmTheSecretZoneAndPayOnTheWayOut()
-    {
-        int wall = LayerMask.NameToLayer("LaneWall");
-        var lane = Add<InOutGo>("Lane", l =>
+    static readonly int wall = LayerMask.NameToLayer("LaneWall");
+    static InOutGo Lane() => Add<InOutGo>("Lane", l =>
         {
             l.score = 700;
             l.on = Scenes.Make("LaneOn", l.transform);
@@ -213,6 +210,11 @@ public class TablePartsTests : GameTest
             entry.layerIgnore = 1 << wall;
             Scenes.Make("Exit", l.transform).AddComponent<CheckCollisionInOut>();
         });
+
+    [Fact]
+    public void LaneGatesOpenTheLaneArmTheSecretZoneAndPayOnTheWayOut()
+    {
+        var lane = Lane();
         var zone = Add<CheckZoom>("Zone", z =>
         {
             z.goldZoom = Scenes.Make("Gold");
@@ -253,6 +255,36 @@ public class TablePartsTests : GameTest
         Find<Spring>().ready = true;
         Host.Step(2);
         Assert.False(zone.haveEnter);
+    }
+
+    [Fact]
+    public void ABallResetOrDrainedInsideALaneLeavesIt()
+    {
+        var lane = Lane();
+        Play();
+        Body.velocity = new Vector2(0, -1);
+        Host.Trigger(Obj("Entry"), Ball);
+        Host.Step();
+        Find<Diepoint>().resetBall();
+        Host.Collide(Find<Spring>().gameObject, Ball);
+        Host.Step();
+        Assert.False(lane.off.activeSelf);
+        Assert.False(Physics2D.GetIgnoreLayerCollision(wall, Ball.layer));
+
+        Find<Spring>().ready = false;
+        Host.Trigger(Obj("Entry"), Ball);
+        Host.Step();
+        Assert.True(lane.off.activeSelf);
+        Assert.True(Physics2D.GetIgnoreLayerCollision(wall, Ball.layer));
+        Host.Trigger(Obj("Exit"), Ball);
+        Host.Step();
+        Assert.Equal(700, Sc.score);
+
+        Host.Trigger(Obj("Entry"), Ball);
+        Host.Step();
+        Find<GameMaster>().numberBall = 0;
+        Drain();
+        Assert.False(Physics2D.GetIgnoreLayerCollision(wall, LayerMask.NameToLayer("Ball")));
     }
 
     [Fact]

@@ -564,8 +564,7 @@ public class TablesSixToElevenTests : GameTest
         Assert.True(gear.lockedBall.GetComponent<Rigidbody2D>().isKinematic);
         Assert.True(stars.isLockBall);
         Find<GameMaster>().numberBall = 0;
-        Ball.transform.position = new Vector3(0, -8, 0);
-        Host.Step(2);
+        Drain();
         Assert.False(Sc.pause);
         Assert.True(gear.lockedBall == null);
         Assert.Equal(new Vector3(1, 1, 0), Ball.transform.position);
