@@ -296,7 +296,8 @@ public class PauseMenu : MonoBehaviour {
         }
     }
     void OnApplicationQuit() {
-        if (!PluginService.Instance.multimode) {
+        // As in Pause(), a finished game (results panel showing) is not saved.
+        if (!PluginService.Instance.multimode && !sc.pause) {
             GameMaster.Instance.SaveData();
         }
     }

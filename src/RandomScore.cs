@@ -56,7 +56,8 @@ public class RandomScore : MonoBehaviour {
 		float speed = timeRun - stepRun;
 		// Each highlight step waits stepRun.
 		wait = new WaitForSeconds(timeRun-speed);
-		while(speed > stepRun){
+		// numberloop - 1 steps, so the light stops on the slot that pays.
+		while(speed > stepRun / 2){
 			speed-=stepRun;
 			
 			lastPos++;

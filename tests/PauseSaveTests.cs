@@ -114,6 +114,19 @@ public class PauseSaveTests : GameTest
     }
 
     [Fact]
+    public void QuitAfterGameOverLeavesAFreshGameForTheNextStart()
+    {
+        Load(1);
+        int balls = Find<GameMaster>().numberBall;
+        Find<GameMaster>().numberBall = 0;
+        Drain();
+        Host.Quit();
+        Load(1);
+        Assert.Equal(balls, Find<GameMaster>().numberBall);
+        Assert.False(Sc.pause);
+    }
+
+    [Fact]
     public void ASavedGameIsRestoredOnTheNextStartOfThatTable()
     {
         Load(1);

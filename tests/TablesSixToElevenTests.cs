@@ -543,7 +543,7 @@ public class TablesSixToElevenTests : GameTest
                 r.scores = new[] { 100, 200, 300, 1000 };
                 r.change = new[] { 40f, 70f, 90f, 101f };
                 r.stepRun = 0.05f;
-                r.loopNumber = 1;
+                r.loopNumber = 5;
             });
         });
         Play();
@@ -580,6 +580,8 @@ public class TablesSixToElevenTests : GameTest
         Host.Seconds(3);
         Assert.False(Body.isKinematic);
         Assert.Contains((int)(Sc.score_ex - before), slot.scores);
+        Assert.Equal(slot.scores[System.Array.FindIndex(slot.effects, e => e.enabled)], Sc.score_ex - before);
+        Assert.Single(slot.effects, e => e.enabled);
         Assert.True(slot.GetComponent<Collider2D>().enabled);
     }
 }
