@@ -25,7 +25,6 @@ public class PluginService : MonoBehaviour {
 	public bool online = true;
 	public bool signedIn;
 	public bool bannerShown;
-	public int myScore;
 	public readonly Dictionary<string, long> leaderboards = new Dictionary<string, long>();
 	public readonly List<string> achievements = new List<string>();
 	public readonly List<string> calls = new List<string>();
@@ -102,7 +101,6 @@ public class PluginService : MonoBehaviour {
 		}
 	}
 	public void setScore (int score) {
-		myScore = score;
 		Say("my score " + score);
 	}
 	public void GetScore (string score) { scoreOtherUser = score; }

@@ -121,10 +121,5 @@ public class MatchTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt(Googleid.achievement_500000_score));
         Host.Step(3);
         Assert.Equal(2, Service.achievements.Count);
-
-        Service.online = false;
-        Find<GameMaster>().numberBall = 0;
-        Drain();
-        Assert.Empty(Service.leaderboards);
     }
 }

@@ -211,8 +211,8 @@ public class TablesOneToFiveTests : GameTest
     }
 
     [Theory]
-    [InlineData(1, 3000, "Win! You have get 120s sub Flipper")]
-    [InlineData(4, 8000, "Win! You have get Ball Bonus in 300s")]
+    [InlineData(1, 3000, "Winner! We paid you 3000 $")]
+    [InlineData(4, 8000, "Winner! We paid you 8000 $")]
     [InlineData(9, 0, "You need more lucky!")]
     public void SpinBonusesAndAMiss(float reel, int paid, string info)
     {
@@ -222,7 +222,7 @@ public class TablesOneToFiveTests : GameTest
         msc.canSpinNow = true;
         Host.Seconds(3.2f);
         Assert.Equal(paid, Sc.score);
-        if (paid == 0) Assert.Equal(info, msc.info.text);
+        Assert.Equal(info, msc.info.text);
         Host.Step();
         Assert.Equal(reel == 1, msc.subFlipper.activeSelf);
         Assert.Equal(reel == 4, Find<Diepoint>().isBallBonus);

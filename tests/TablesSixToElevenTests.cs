@@ -18,6 +18,7 @@ public class TablesSixToElevenTests : GameTest
             c.circleInt = Scenes.Make("CircleIn", c.transform);
             c.rotationOut = Enumerable.Range(0, 18).Select(i => Sprite("Out" + i, c.circleOut.transform)).ToArray();
             c.rotationIn = Enumerable.Range(0, 12).Select(i => Sprite("In" + i, c.circleInt.transform)).ToArray();
+            foreach (var light in c.rotationOut.Concat(c.rotationIn)) light.enabled = false;
             c.center = Sprite("RingCenter", c.transform);
             c.timeStepLoop = 0.2f;
         });
@@ -302,6 +303,7 @@ public class TablesSixToElevenTests : GameTest
     public void SevenCentreHitsStartTheSoloMultiballAndTheLastDrainedBallEndsIt()
     {
         var cbp = Rainbow();
+        Texture table = cbp.background.texture;
         GameObject ball = Ball;
         for (int i = 0; i < 300 && cbp.totalBallActive < 7; i++)
         {
@@ -310,6 +312,7 @@ public class TablesSixToElevenTests : GameTest
             Host.Seconds(2.1f);
         }
         Assert.True(cbp.isSolo);
+        Assert.Same(cbp.sprites, cbp.background.texture);
         Assert.True(Sc.x6);
         Assert.Equal(1, Find<Diepoint>().isBallBonusCount);
         Assert.Equal("BALL", ball.tag);
@@ -324,9 +327,9 @@ public class TablesSixToElevenTests : GameTest
         Assert.False(cbp.isSolo);
         Assert.Equal("Ball", ball.tag);
         Assert.False(ball.GetComponent<Rigidbody2D>().isKinematic);
-        Host.Seconds(2);
+        Host.Seconds(2.1f);
         Assert.Equal(255, ((Color32)ball.GetComponent<SpriteRenderer>().color).a);
-        Assert.Same(cbp.background.texture, cbp.background.texture);
+        Assert.Same(table, cbp.background.texture);
     }
 
     [Fact]

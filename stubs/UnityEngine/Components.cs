@@ -20,7 +20,6 @@ namespace UnityEngine
     public class PhysicsMaterial2D : Object
     {
         public float bounciness;
-        public float friction = 0.4f;
     }
 
     public class Collider2D : Behaviour
@@ -37,7 +36,7 @@ namespace UnityEngine
             }
         }
     }
-    public class CircleCollider2D : Collider2D { public float radius = 0.5f; }
+    public class CircleCollider2D : Collider2D { }
     public class BoxCollider2D : Collider2D { }
     public class EdgeCollider2D : Collider2D { public Vector2[] points = { new Vector2(-0.5f, 0), new Vector2(0.5f, 0) }; }
     public class PolygonCollider2D : Collider2D
@@ -50,36 +49,30 @@ namespace UnityEngine
             set { while (paths.Count < value) paths.Add(new Vector2[0]); if (paths.Count > value) paths.RemoveRange(value, paths.Count - value); }
         }
         public void SetPath(int index, Vector2[] pts) => paths[index] = pts;
-        public Vector2[] GetPath(int index) => paths[index];
     }
 
     public struct ContactPoint2D
     {
         public Collider2D collider { get; internal set; }
         public Vector2 normal { get; internal set; }
-        public Vector2 point { get; internal set; }
     }
 
     public class Collision2D
     {
         public GameObject gameObject { get; }
         public Transform transform => gameObject.transform;
-        public Collider2D collider => gameObject.GetComponent<Collider2D>();
-        public Rigidbody2D rigidbody => gameObject.GetComponent<Rigidbody2D>();
         public ContactPoint2D[] contacts { get; }
         /// <summary>What the receiver sees: the other object, and the contact normal pointing to the receiver.</summary>
         public Collision2D(GameObject other, Vector2 normal)
         {
             gameObject = other;
-            contacts = new[] { new ContactPoint2D { collider = other.GetComponent<Collider2D>(), normal = normal, point = other.transform.position } };
+            contacts = new[] { new ContactPoint2D { collider = other.GetComponent<Collider2D>(), normal = normal } };
         }
     }
 
     public struct RaycastHit2D
     {
         public Collider2D collider { get; internal set; }
-        public Transform transform => collider ? collider.transform : null;
-        public Vector2 point { get; internal set; }
         public static implicit operator bool(RaycastHit2D h) => h.collider != null;
     }
 
@@ -106,7 +99,7 @@ namespace UnityEngine
                 float? t = Segment(c.bounds, start, end);
                 if (t.HasValue && t.Value < bestT) { bestT = t.Value; best = c; }
             }
-            return new RaycastHit2D { collider = best, point = best ? start + (end - start) * bestT : Vector2.zero };
+            return new RaycastHit2D { collider = best };
         }
 
         /// <summary>A zero direction asks which collider holds the origin point.</summary>
@@ -115,7 +108,7 @@ namespace UnityEngine
             if (direction == Vector2.zero)
             {
                 Collider2D c = Colliders(layerMask).FirstOrDefault(k => k.bounds.Contains2D(origin));
-                return new RaycastHit2D { collider = c, point = origin };
+                return new RaycastHit2D { collider = c };
             }
             direction.Normalize();
             return Linecast(origin, origin + direction * Math.Min(distance, 1e5f), layerMask);
@@ -173,8 +166,7 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect };
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture };
     }
 
     public class Material : Object
@@ -224,7 +216,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5;
-        public bool orthographic = true;
         [NonSerialized] float? setAspect;
         /// <summary>From the screen, unless set.</summary>
         public float aspect { get => setAspect ?? (float)Screen.width / Screen.height; set => setAspect = value; }
@@ -295,11 +286,10 @@ namespace UnityEngine
             if (clip != null) played.Add((clip.name, volume));
         }
         public void Pause() { paused = true; }
-        public void Stop() { started = -1; }
     }
 
     // ---- immediate-mode GUI ----
-    public enum TextAnchor { UpperLeft = 0, MiddleCenter = 4 }
+    public enum TextAnchor { UpperLeft = 0 }
     public class GUIStyleState { public Color textColor; }
     public class GUIStyle
     {

@@ -431,13 +431,12 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public int buildIndex { get; internal set; }
-        public string name { get; internal set; }
     }
 
     public static class SceneManager
     {
         public static int sceneCountInBuildSettings => Host.scenes.Count;
-        public static Scene GetActiveScene() => new Scene { buildIndex = Host.activeScene, name = Host.activeScene >= 0 ? Host.scenes[Host.activeScene].name : "" };
+        public static Scene GetActiveScene() => new Scene { buildIndex = Host.activeScene };
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) => Host.RequestLoad(sceneBuildIndex);
         public static AsyncOperation LoadSceneAsync(string sceneName) => Host.RequestLoad(Host.scenes.FindIndex(s => s.name == sceneName));
     }

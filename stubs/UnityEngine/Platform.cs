@@ -18,7 +18,7 @@ namespace UnityEngine
 
     public enum SystemLanguage { English = 10, Unknown = 43 }
     public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2 }
-    public enum DeviceOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2 }
+    public enum DeviceOrientation { Portrait = 1, PortraitUpsideDown = 2 }
     public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
     public static class Application
@@ -93,15 +93,14 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue = "") => Prefs.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
     }
 
-    public enum KeyCode { None = 0, Space = 32, Escape = 27, Mouse0 = 323 }
+    public enum KeyCode { Space = 32, Escape = 27, Mouse0 = 323 }
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public TouchPhase phase;
-        public Touch(Vector2 position, TouchPhase phase) { fingerId = 0; this.position = position; this.phase = phase; }
+        public Touch(Vector2 position, TouchPhase phase) { this.position = position; this.phase = phase; }
     }
 
     /// <summary>Keys, mouse and touches: the host sets them, and they hold from the next frame on.</summary>
@@ -180,10 +179,8 @@ namespace UnityEngine
         string err;
         public WWW(string url)
         {
-            this.url = url;
             task = Fetch(Map(url));
         }
-        public string url { get; }
         public bool isDone => task.IsCompleted;
         public byte[] bytes => task.IsCompletedSuccessfully ? task.Result : null;
         public string error { get { if (!isDone) return null; if (task.IsCompletedSuccessfully) return null; return err ??= task.Exception?.GetBaseException().Message ?? "failed"; } }

@@ -15,7 +15,7 @@ namespace UnityEngine.EventSystems
 {
     public class UIBehaviour : MonoBehaviour { }
     public class BaseEventData { }
-    public class PointerEventData : BaseEventData { public Vector2 position; }
+    public class PointerEventData : BaseEventData { }
     public interface IEventSystemHandler { }
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
@@ -51,10 +51,8 @@ namespace UnityEngine.UI
     }
     public class ScrollRect : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
     {
-        public bool dragging { get; private set; }
-        public Vector2 normalizedPosition;
-        public virtual void OnBeginDrag(PointerEventData eventData) { dragging = true; }
+        public virtual void OnBeginDrag(PointerEventData eventData) { }
         public virtual void OnDrag(PointerEventData eventData) { }
-        public virtual void OnEndDrag(PointerEventData eventData) { dragging = false; }
+        public virtual void OnEndDrag(PointerEventData eventData) { }
     }
 }
