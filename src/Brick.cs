@@ -72,7 +72,8 @@ public class Brick:MonoBehaviour
         // ball is never deflected by this brick.
         if (isTrigger)
         {
-            if (!haveHit)
+            // A stock brick keeps casting, so it is hit again once the ball has left its lines.
+            if (!haveHit || isStock)
             {
                 TriggerHitLineCast();
             }          
@@ -124,15 +125,23 @@ public class Brick:MonoBehaviour
             if (!haveHit)
             {
                 TriggerHit(thit.collider);
+                if (isStock)
+                {
+                    haveHit = true;
+                }
             }
 
-        }     
+        }
+        else if (isStock && numberHitBreakStock > 0)
+        {
+            haveHit = false;
+        }
     }
 
     void TriggerHit(Collider2D col)
     {
-        // Trigger-mode hits never change numberHitBreakStock, so a stock brick only scores and
-        // never breaks this way.
+        // Trigger-mode hits never change numberHitBreakStock, so a stock brick only scores, once
+        // per pass of the ball, and never breaks this way.
         if (col.CompareTag("Ball") || col.CompareTag("SpliteBall"))
         {
             if (!disableColliion)
@@ -153,22 +162,20 @@ public class Brick:MonoBehaviour
                                 data.canGenBrick = true;
                             }
                         }
-                        // Random.Range(0, 101) gives 0..100. The drop bands are [0,
-                        // percentGetItemsScore), [percentGetItemsScore, percentGetItems) and
-                        // [percentGetItems, percentGetItemsPlus), so they only work when the three
-                        // values rise in that order; with the defaults 20, 5, 2 only the first
-                        // band can hit. The length checks keep the fixed index ranges 0-9, 10-14
-                        // and 15-18 inside the array.
+                        // Random.Range(0, 101) gives 0..100. The drop bands follow each other,
+                        // each as wide as its percent: with the defaults 20, 5, 2 they are [0, 20),
+                        // [20, 25) and [25, 27). The length checks keep the fixed index ranges
+                        // 0-9, 10-14 and 15-18 inside the array.
                         int random = this.random();
                         if (random < percentGetItemsScore && items.Length > 10&&scoreplus)
                         {
                             Instantiate(items[Random.Range(0, 10)], this.transform.position, Quaternion.identity);
                         }
-                        else if (percentGetItemsScore <= random && random < percentGetItems && items.Length > 15 && bootitems)
+                        else if (percentGetItemsScore <= random && random < percentGetItemsScore + percentGetItems && items.Length > 15 && bootitems)
                         {
                             Instantiate(items[Random.Range(10, 15)], this.transform.position, Quaternion.identity);
                         }
-                        else if (percentGetItems <= random && random < percentGetItemsPlus && items.Length >= 19 && bootitems)
+                        else if (percentGetItemsScore + percentGetItems <= random && random < percentGetItemsScore + percentGetItems + percentGetItemsPlus && items.Length >= 19 && bootitems)
                         {
                             Instantiate(items[Random.Range(15, 19)], this.transform.position, Quaternion.identity);
                         }
@@ -316,11 +323,11 @@ public class Brick:MonoBehaviour
                         {
                             Instantiate(items[Random.Range(0, 10)], this.transform.position, Quaternion.identity);
                         }
-                        else if (percentGetItemsScore <= random && random < percentGetItems && items.Length > 15 && bootitems)
+                        else if (percentGetItemsScore <= random && random < percentGetItemsScore + percentGetItems && items.Length > 15 && bootitems)
                         {
                             Instantiate(items[Random.Range(10, 15)], this.transform.position, Quaternion.identity);
                         }
-                        else if (percentGetItems <= random && random < percentGetItemsPlus && items.Length >= 19 && bootitems)
+                        else if (percentGetItemsScore + percentGetItems <= random && random < percentGetItemsScore + percentGetItems + percentGetItemsPlus && items.Length >= 19 && bootitems)
                         {
                             Instantiate(items[Random.Range(15, 19)], this.transform.position, Quaternion.identity);
                         }
@@ -344,6 +351,7 @@ public class Brick:MonoBehaviour
                         }
                         if (numberHitBreakStock == 0)
                         {
+                            haveHit = true;
                             coli.enabled = false;
                             if (sc&&!isDiamond)
                             {

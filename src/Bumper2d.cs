@@ -287,13 +287,12 @@ public class Bumper2d : MonoBehaviour
                 {
                     if (sp != null)
                     {
-                        // On trigger entry the sprite is toggled rather than shown, unlike the
-                        // collision and stay paths.
-                        sp.enabled = sp.enabled ? false : true;
+                        // Shown, as on the collision and stay paths.
+                        sp.enabled = true;
                     }
                     if (img != null)
                     {
-                        img.enabled = img.enabled ? false : true;
+                        img.enabled = true;
                     }
                 }
                 if (canAnimationByAnimator && anim)

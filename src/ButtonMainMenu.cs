@@ -206,10 +206,11 @@ public class ButtonMainMenu : MonoBehaviour
     {
         // The online check comes first, then sign-in. A signed-out player is sent to sign-in
         // instead of seeing the multiplayer buttons.
-        if (pj.isOnline())
+        // Closing the open multiplayer buttons needs neither.
+        if (mainMenuButtonAnim || pj.isOnline())
         {
 
-            if (pj.CheckSigninGoogle())
+            if (mainMenuButtonAnim || pj.CheckSigninGoogle())
             {
                 // The multiplayer buttons only toggle while the exit and settings dialogs are
                 // closed.

@@ -131,9 +131,8 @@ public class CardRandom : MonoBehaviour
 
         if (spin)
         {
-            // The offset grows along x, but the reset tests y. y stays 0, so the reset branch is
-            // not reached while spinning.
-            if (currentOffSet.y < 1)
+            // The offset grows along x and wraps back to 0 once it reaches 1.
+            if (currentOffSet.x < 1)
                 currentOffSet += new Vector2(spinSpeed * Time.deltaTime, 0);
             else
                 currentOffSet = Vector2.zero;
@@ -236,7 +235,7 @@ public class CardRandom : MonoBehaviour
             // the card straight away.
             StartCoroutine(EnableColliderDelay());
         }
-        if (winSound)
+        if (winSound && win)
             if (msc)
                 if (msc.soundPlayMiniGame)
                     msc.dp.sm.PlaySound(winSound, msc.dp.sm.volumeSound);

@@ -69,6 +69,11 @@ public class CheckBallInBound : MonoBehaviour
 
     private void OnTriggerExit2D(Collider2D col)
     {
-        if (col.CompareTag("Ball") && haveEnter) haveEnter = false;
+        // Update stops polling once the flag is cleared, so the sprite is hidden here.
+        if (col.CompareTag("Ball") && haveEnter)
+        {
+            haveEnter = false;
+            if (sp) sp.enabled = false;
+        }
     }
 }

@@ -123,9 +123,8 @@ public class CircleLucky : MonoBehaviour
 
     private void FixedUpdate()
     {
-        // In a step where it is not enabled here, the else branch disables it, so it flips on and
-        // off every other step while the zone is active.
-        if (cz != null && cz.isEnter && cz.haveEnter && !coll.enabled) coll.enabled = true;
+        // On while the ball is in the armed zone, off otherwise.
+        if (cz != null && cz.isEnter && cz.haveEnter) coll.enabled = true;
         else if (coll.enabled) coll.enabled = false;
     }
 

@@ -181,17 +181,20 @@ public class CircleLv6 : MonoBehaviour {
 			canRotationOut = false;
 			StartrotationOutBlink();
 			canBlinkOut = true;
-		} else if(countOut>5){
+		} else if(countOut>5 && !canRotationOut){
+			// One rotation chain at a time: later hits leave the running one alone.
 			canRotationOut = true;
 			StartrotationOutLoop();
 		}
 	}
 	/// <summary>
-	/// rotationIn is indexed at countIn+1 with countIn starting at 1, so the array needs more than
-	/// countIn+1 entries on every hit.
+	/// rotationIn is indexed at countIn+1 with countIn starting at 1; once countIn+1 passes the
+	/// last light, a hit lights nothing more.
 	/// </summary>
 	public void OnInCircle() {
-		rotationIn[countIn+1].enabled = true;
+		if(countIn+1<rotationIn.Length) {
+			rotationIn[countIn+1].enabled = true;
+		}
 		if(countIn>5) {
 			canRotationIn = true;
 		}

@@ -13,7 +13,8 @@ public class ClockAnimator : MonoBehaviour {
 	public bool canActive;
 	private LuclacDongho lldh;
 
-	void Start() {
+	// Found in Awake, so ActiveClock works from any other script's Start.
+	void Awake() {
 		lldh = FindObjectOfType<LuclacDongho>();
 	}
 	/// <summary>
@@ -25,7 +26,9 @@ public class ClockAnimator : MonoBehaviour {
 			return;
 		}
 		if(analog) {
-			TimeSpan timespan = DateTime.Now.TimeOfDay;
+			// time is kept as well: the cuckoo clock and the bumpers pay by its second.
+			time = DateTime.Now;
+			TimeSpan timespan = time.TimeOfDay;
 			hours.localRotation = Quaternion.Euler(0, 0, (float)timespan.TotalHours * -hoursToDegrees);
 			minutes.localRotation = Quaternion.Euler(0,0, (float)timespan.TotalMinutes * -minutesToDegrees);
 			seconds.localRotation = Quaternion.Euler(0, 0, (float)timespan.TotalSeconds * -secondsToDegrees);
@@ -47,7 +50,7 @@ public class ClockAnimator : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// lldh is found in Start, so this must not run before Start, or lldh is still null.
+	/// lldh is found in Awake, so this may run from any Start.
 	/// </summary>
 	public void ActiveClock() {
 		canActive=true;

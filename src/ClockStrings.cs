@@ -91,8 +91,8 @@ public class ClockStrings : MonoBehaviour {
 			clockAnimation.ActiveClock();
 			clockAnimation.gameObject.GetComponent<CookuClock>().ActiveClock();
 			// The activation sound plays only on the change to CURRENT TIME; later calls play just
-			// the score sound.
-			if(!stateClockText.text.Contains("CURRENT TIME")) {
+			// the score sound. Without a state text there is no change to mark, and no such sound.
+			if(stateClockText && !stateClockText.text.Contains("CURRENT TIME")) {
 				if(clockActiveSound) {
 					GameMaster.Instance.sm.PlaySound(clockActiveSound,GameMaster.Instance.sm.volumeSound);
 				}

@@ -15,8 +15,8 @@ public class CookuClock : MonoBehaviour {
 	private SpriteRenderer Clock;
 	public ClockAnimator clockAnimator;
 	public AudioClip hitSound;
-	// Use this for initialization
-	void Start () {
+	// Use this for initialization (in Awake, so ActiveClock works from any other script's Start)
+	void Awake () {
 		clockAnimator   = GetComponent<ClockAnimator>();
 		collider = GetComponent<Collider2D>();
 		collider.enabled = false;

@@ -159,6 +159,7 @@ public class Diepoint : MonoBehaviour
 							}
                             catch{
                                 Debug.Log("Error key: Extra Ball");
+                                extraBallText.text = "Extra Ball" + ": " + isBallBonusCount;
                             }
                 }
                 // This runs only while the ball is in play (spring not ready) and auto reset is
@@ -315,7 +316,7 @@ public class Diepoint : MonoBehaviour
                             //Lưu điểm và độ khó mới
                             sc.subTimesMaxScore_hs[i] = sc.subTimesMaxScore;
                             sc.heighScores_ex[i] = sc.score_ex;
-                            PlayerPrefs.SetString("hs_" + levelIndex + "_" + (10 - 1), sc.heighScores_ex[i] + "/" + sc.subTimesMaxScore_hs[i]);
+                            PlayerPrefs.SetString("hs_" + levelIndex + "_" + i, sc.heighScores_ex[i] + "/" + sc.subTimesMaxScore_hs[i]);
                             break;
                         }
 
@@ -334,7 +335,7 @@ public class Diepoint : MonoBehaviour
                                 //Lưu điểm và độ khó mới
                                 sc.subTimesMaxScore_hs[i] = sc.subTimesMaxScore;
                                 sc.heighScores_ex[i] = sc.score_ex;
-                                PlayerPrefs.SetString("hs_" + levelIndex + "_" + (10 - 1), sc.heighScores_ex[i] + "/" + sc.subTimesMaxScore_hs[i]);
+                                PlayerPrefs.SetString("hs_" + levelIndex + "_" + i, sc.heighScores_ex[i] + "/" + sc.subTimesMaxScore_hs[i]);
                                 break;
                             }
                         }

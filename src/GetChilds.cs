@@ -52,6 +52,13 @@ public class GetChilds : MonoBehaviour {
 	/// </summary>
 	public void UpdateSpriteRender(int count)
 	{
+		// A row activated in this frame has not run its Start yet.
+		if (localScales == null) {
+			GetValueStart ();
+		}
+		if (sc == null) {
+			sc = GameMaster.Instance.sc;
+		}
 		for (int j=0; j<count; j++) {
 			if(childs[j] != null)
 			{

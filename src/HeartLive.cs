@@ -7,9 +7,9 @@ using System.Collections;
 /// </summary>
 public class HeartLive : MonoBehaviour {
 	/// <summary>
-	/// Starts at 0, so Hide on a fresh heart ends at once.
+	/// Starts at 255, as a fresh heart is fully visible, so Hide fades it out.
 	/// </summary>
-	int alpha;
+	int alpha = 255;
     public int score = 5000;
 	SpriteRenderer sp;
 	Score sc;

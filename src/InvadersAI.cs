@@ -10,6 +10,8 @@ public class InvadersAI : MonoBehaviour
     public AudioClip sound;
     public bool canVibrate;
     public Score scoreObject;
+    // Hit once: the invader is gone a second later.
+    bool haveHit;
     // Use this for initialization
     void Start()
     {
@@ -30,8 +32,9 @@ public class InvadersAI : MonoBehaviour
     /// </summary>
     void OnCollisionEnter2D(Collision2D col)
     {
-        if (col.gameObject.tag == "Ball")
+        if (col.gameObject.tag == "Ball" && !haveHit)
         {
+            haveHit = true;
 
             col.gameObject.GetComponent<Rigidbody2D>().AddForce(Vector2.up * bumperForce);
             if (sound)

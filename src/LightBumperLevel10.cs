@@ -154,9 +154,10 @@ public class LightBumperLevel10 : MonoBehaviour {
 	IEnumerator delayShow ()
 	{
 		// The collider turns solid one second after the gate is fully visible, not while it fades
-		// in.
+		// in, and only if no Hide has begun to fade it out since.
 		yield return new WaitForSeconds (1.0f);
-		portControl.GetComponent<Collider2D> ().enabled = true;
+		if (portControl.color.a == 1)
+			portControl.GetComponent<Collider2D> ().enabled = true;
 	}
 
 	void restoreStatus()

@@ -35,14 +35,15 @@ public class LuclacDongho : MonoBehaviour
 		cookuClock = FindObjectOfType<CookuClock>();
 	}
 
-	private void Update()
+	// Each physics step advances the swing by one fixed step, whatever the frame rate.
+	private void FixedUpdate()
 	{
 		if (!canActive)
 		{
 			return;
 		}
 		timeCount += Time.fixedDeltaTime;
-		// The per-frame angle step is speed*sin(7t - π/2) = -speed*cos(7t). It starts at -speed
+		// The per-step angle step is speed*sin(7t - π/2) = -speed*cos(7t). It starts at -speed
 		// and changes sign every π/7 ≈ 0.45 of accumulated timeCount.
 		base.transform.RotateAround(center.position, Vector3.forward, speed * Mathf.Sin(7f * timeCount - Mathf.PI / 2f));
 	}

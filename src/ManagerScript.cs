@@ -115,7 +115,8 @@ public class ManagerScript : MonoBehaviour
 			}
 			else
 			{
-				timeCountSubFlipper.text = string.Empty;
+				if ((bool)timeCountSubFlipper)
+					timeCountSubFlipper.text = string.Empty;
 				canUpdateTimeCountText = false;
 				subFlipper.SetActive(value: false);
 			}
@@ -130,7 +131,8 @@ public class ManagerScript : MonoBehaviour
 			}
 			else
 			{
-				timeCountExtraBall.text = string.Empty;
+				if ((bool)timeCountExtraBall)
+					timeCountExtraBall.text = string.Empty;
 				canUpdateTimeCountExtraText = false;
 				dp.isBallBonus = false;
 				dp.ball.GetComponent<SpriteRenderer>().sprite = dp.ballBackup;

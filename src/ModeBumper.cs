@@ -31,8 +31,8 @@ public class ModeBumper : MonoBehaviour
 			}
 			int t = 0;
 			// t starts at 0, so a new mode is drawn only while currentMode is 0. The result always
-			// differs from currentMode, which needs at least two sprites.
-			while (currentMode == t) {
+			// differs from currentMode when there are at least two sprites; one sprite stays as it is.
+			while (currentMode == t && sprites.Length > 1) {
 				t = Random.Range (0, sprites.Length);
 			}
 			sp.sprite = sprites [t];

@@ -74,8 +74,9 @@ public class NguoiTuyetEvent : MonoBehaviour
 	{
 		yield return new WaitForSeconds (delay);
 		target.GetComponent<Rigidbody2D> ().isKinematic = false;
-		// -direction points from center toward the chosen point.
-		Vector2 direction = center.position - directShoot.transform.position;
+		// -direction points from center toward the chosen point; with no point ever chosen the
+		// ball is only let go.
+		Vector2 direction = directShoot ? center.position - directShoot.transform.position : Vector3.zero;
 		direction.Normalize ();
 		if (!target.GetComponent<Rigidbody2D> ().isKinematic) {
 			target.GetComponent<Rigidbody2D> ().AddForce (-direction * forceShoot * scaleFore);

@@ -287,8 +287,8 @@ public class PauseMenu : MonoBehaviour {
     /// </summary>
     void OnApplicationPause(bool pauseStatus) {
         if (sp && sp.flipperReady) {
-            isPause = pauseStatus;
-            if (isPause && !isloading && !sc.pause && !PluginService.Instance.multimode) {
+            // Pause() sets isPause; coming back leaves it, so an open pause menu stays paused.
+            if (pauseStatus && !isloading && !sc.pause && !PluginService.Instance.multimode) {
                 Pause();
                 // A tiny nonzero time scale is used rather than zero, matching Pause.
                 Time.timeScale = 0.00001f;

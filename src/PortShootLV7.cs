@@ -22,7 +22,8 @@ public class PortShootLV7 : MonoBehaviour
     }
 
     void OnTriggerEnter2D(Collider2D col) {
-        if (col.CompareTag("Ball")) {
+        // One ball at a time: another ball passes while the portal holds one.
+        if (col.CompareTag("Ball") && ball == null) {
             ball = col.GetComponent<Rigidbody2D>();
             // Kinematic with zeroed motion keeps the ball pinned at the portal while it fades.
             ball.isKinematic = true;

@@ -41,6 +41,8 @@ public class RainbowBall : MonoBehaviour {
 		}
 		if(center && col.CompareTag("Ball") && cbp && !cbp.isSolo){
 			ball = col.gameObject;
+            // Only the newest hit's timer runs, so the solo start can stop it.
+            StopCoroutine(restoreMode);
             restoreMode = delayRestoreMode();
             StartCoroutine(restoreMode);
 			col.GetComponent<SpriteRenderer>().sprite = cbp.ball;

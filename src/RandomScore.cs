@@ -108,6 +108,8 @@ public class RandomScore : MonoBehaviour {
 	}
 
 	void getTimeRun(){
+		// A run still going (the one from Start) stops, so lastPos moves for this run alone.
+		StopAllCoroutines();
 		// Full laps, then the steps back to index 0, then target + 1; with loopNumber 6, 8
 		// effects, lastPos 3 and target 2 that is 48+5+2+1 = 56 steps, so timeRun is 2.8 s at
 		// stepRun 0.05.

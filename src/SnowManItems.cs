@@ -22,8 +22,8 @@ public class SnowManItems : MonoBehaviour
 
 	IEnumerator Move (Vector3 pos)
 	{
-		// Stops as soon as either x or y matches the target, not only when both do.
-		while (tran.localPosition.x != pos.x && tran.localPosition.y != pos.y) {
+		// Moves until both x and y match the target.
+		while (tran.localPosition.x != pos.x || tran.localPosition.y != pos.y) {
 
 			tran.localPosition = Vector3.MoveTowards (tran.localPosition, pos, speedMove * Time.deltaTime);
 			yield return null;

@@ -22,6 +22,8 @@ public class Spring : MonoBehaviour
 	float timeCount;
 	bool haveclicked;
 	Vector3 posPauseOld;
+	// A press or release lasts one rendered frame; it is kept until the next physics step reads it.
+	bool mouseDown, mouseUp;
 	// Use this for initialization
 	void Start ()
 	{
@@ -47,16 +49,23 @@ public class Spring : MonoBehaviour
     
 	}
 
+	void Update ()
+	{
+		mouseDown |= Input.GetKeyDown (KeyCode.Mouse0);
+		mouseUp |= Input.GetKeyUp (KeyCode.Mouse0);
+	}
+
 	// Update is called once per frame
 	void FixedUpdate ()
 	{
 		MainControl ();
+		mouseDown = mouseUp = false;
 	}
 
 	void MainControl ()
 	{
 		if (ready) {
-			if (Input.GetKeyDown (KeyCode.Mouse0)) {
+			if (mouseDown) {
 
 				Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
 				// A press that hits the pause button is taken as a pause touch and never pulls the
@@ -77,7 +86,7 @@ public class Spring : MonoBehaviour
 
 		
 			}
-			if (Input.GetKeyUp (KeyCode.Mouse0) && haveclicked) {
+			if (mouseUp && haveclicked) {
 				if (touchPause) {
 					fire = false;
 					restoreSpring ();

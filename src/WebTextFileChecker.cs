@@ -76,13 +76,11 @@ using System.Collections.Generic;
 				}
 
 				if (lines.Count > 0) {
-					// The first line is the refresh interval in seconds. wait was already built in
-					// Start, so it is rebuilt here only if still null.
-					timeRefresh = float.Parse (lines [0]);
+					// The first line is the refresh interval in seconds, unless it holds a '#' and
+					// is an entry itself. wait is built again with the interval read.
+					timeRefresh = lines [0].Contains ("#") ? timeRefresh : float.Parse (lines [0]);
 			
-					if (wait == null) {
-						wait = new WaitForSeconds (timeRefresh);
-					}
+					wait = new WaitForSeconds (timeRefresh);
 					// The first line is dropped only when it holds no '#', meaning it is not an
 					// entry itself.
 					if (!lines [0].Contains ("#")) {
@@ -126,7 +124,8 @@ using System.Collections.Generic;
 			} else {
 				WWW imageURLWWW = new WWW (urlImage);
 				yield return imageURLWWW;
-				if (imageURLWWW.texture != null) {
+				// A failed download still gives a placeholder texture; it is neither shown nor cached.
+				if (imageURLWWW.error == null && imageURLWWW.texture != null) {
 					File.WriteAllBytes (imgFilePath, imageURLWWW.texture.EncodeToPNG ());
 					sprite = Sprite.Create (imageURLWWW.texture, new Rect (0.0f, 0.0f, imageURLWWW.texture.width, imageURLWWW.texture.height), Vector2.zero);
 					img.sprite = sprite;

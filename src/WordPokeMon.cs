@@ -105,9 +105,9 @@ public class WordPokeMon : MonoBehaviour {
 			if (!haveHit) {
 				TriggerHit (hit.collider);
 			}
-		} else if(!checkTop && !checkMid && !checkBottom){
-			// Once no line touches a ball, the sprite or image hides, after delayAnimation seconds
-			// when delay is set.
+		} else if(!checkTop && !checkMid && !checkBottom && haveHit){
+			// Once no line touches the ball that hit, the sprite or image hides, after
+			// delayAnimation seconds when delay is set.
 			haveHit = false;
 			if (delay) {
 				coroutine = StartCoroutine (Delay (delayAnimation));
@@ -125,10 +125,10 @@ public class WordPokeMon : MonoBehaviour {
 			}
 			if (canAnimationBySprite) {
 				if (sp != null) {
-					sp.enabled = sp.enabled == false ? true : false;
+					sp.enabled = true;
 				}
 				if (img != null) {
-					img.enabled = img.enabled == false ? true : false;
+					img.enabled = true;
 				}
 			}
 			if (sound && sm) {
@@ -143,13 +143,14 @@ public class WordPokeMon : MonoBehaviour {
 			for (int i = 0; i < narrows.Length; i++) {
 				if (narrows [i].activeSelf && sc) {
 					// Text longer than one character is a score value and must parse as an int. A
-					// single character is a letter, marked on the first equal slot of pokemonWord.
+					// single character is a letter, marked on the first equal slot of pokemonWord
+					// that is not marked yet, so a repeated letter is collected once per slot.
 					if (elementsWord [i].text.Length > 1) {
 						sc.AddScore (int.Parse (elementsWord [i].text), pos);
 						break;
 					} else {
 						for (int k = 0; k < pokemonWord.Length; k++) {
-							if (elementsWord [i].text == pokemonWord [k].text) {
+							if (elementsWord [i].text == pokemonWord [k].text && checkWord [k] == 0) {
 								checkWord [k] = 1;
 								break;
 							}

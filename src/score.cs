@@ -293,10 +293,10 @@ public class Score : MonoBehaviour {
             }
 
 			// The match clock counts down from timeM (180 s) since level load. The result is
-			// settled only once the rounded remainder has dropped below zero.
+			// settled once, when the rounded remainder has first dropped below zero.
 			if (time >= 0) {
 				time=(Mathf.RoundToInt(timeM-Time.timeSinceLevelLoad));
-			} else {
+			} else if (!haveFinish) {
 				time=0;
 				PluginService.Instance.finishmatch();
 				// This value is the other player's score, parsed from the text the service
@@ -587,6 +587,8 @@ public class Score : MonoBehaviour {
 			// zero. The rate panel is shown first until "haveRate" has been stored or if
 			// GameMaster has no rate panel.
 			Time.timeScale=0.00001f;
+			// Paused as well, as Close undoes, so Menu and Restart load without a scaled wait.
+			pause=true;
 			if(PlayerPrefs.HasKey("haveRate") || !gm.ratePanel){
 				hs.SetActive(true);
 			}else{
@@ -1259,7 +1261,6 @@ public class Score : MonoBehaviour {
                 if (maxValue - score_ex > 8 * sc)
                 {
                     score_ex += 8 * sc;
-                    miniShoot.score = 2;
                 }
                 else
                 {

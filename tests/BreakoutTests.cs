@@ -79,9 +79,45 @@ public class BreakoutTests : GameTest
             Host.Step();
         }
         Assert.Equal(3 * 100 + 1000, Sc.score);
-        Host.Step(60);
+        Host.Step(5);
+        Assert.False(stock.GetComponent<Collider2D>().enabled);
+        Host.Step(55);
         Assert.True(stock == null);
         Assert.Equal(22, data.numberBrick);
+    }
+
+    [Fact]
+    public void InTriggerModeAStockBrickScoresOncePerPassOfTheBall()
+    {
+        Play();
+        var stock = Bricks.First(b => b.isStock);
+        stock.isTrigger = true;
+        stock.ballLayer = 1 << LayerMask.NameToLayer("Ball");
+        Ball.transform.position = stock.transform.position;
+        Host.Step(5);
+        Assert.Equal(100, Sc.score);
+        Ball.transform.position = new Vector3(0, -3, 0);
+        Host.Step();
+        Ball.transform.position = stock.transform.position;
+        Host.Step(5);
+        Assert.Equal(200, Sc.score);
+    }
+
+    [Fact]
+    public void BrokenBricksDropItemsFromEachBand()
+    {
+        Play();
+        var items = Enumerable.Range(0, 19).Select(i => Host.Prefab(Scenes.Make("Item" + i))).ToArray();
+        foreach (var b in Bricks.Where(b => !b.isStock))
+        {
+            b.items = items;
+            b.percentGetItemsScore = 50;
+            b.percentGetItems = 50;
+            Host.Collide(b.gameObject, Ball);
+        }
+        var dropped = Object.FindObjectsOfType<Transform>().Select(t => t.name).ToArray();
+        Assert.Contains(dropped, n => Enumerable.Range(0, 10).Any(i => n == "Item" + i + "(Clone)"));
+        Assert.Contains(dropped, n => Enumerable.Range(10, 5).Any(i => n == "Item" + i + "(Clone)"));
     }
 
     [Fact]

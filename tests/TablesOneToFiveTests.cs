@@ -39,9 +39,11 @@ public class TablesOneToFiveTests : GameTest
         Table(2, () => lane = Part<WordPokeMon>("WordLane", w =>
         {
             w.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
+            w.gameObject.AddComponent<SpriteRenderer>();
+            w.canAnimationBySprite = true;
             w.transform.position = new Vector3(-2, 0, 0);
             w.ballLayer = 1 << LayerMask.NameToLayer("Ball");
-            string[] cells = { "A", "B", "C", "D", "E", "F", "G", "500" };
+            string[] cells = { "A", "B", "C", "D", "E", "F", "A", "500" };
             w.elementsWord = cells.Select(c => Scenes.Label("Cell" + c, w.transform, c)).ToArray();
             w.narrows = cells.Select(c => Scenes.Make("Arrow" + c, w.transform)).ToArray();
             w.pokemonWord = cells.Take(7).Select(c => Scenes.Label("Word" + c, w.transform, c)).ToArray();
@@ -68,6 +70,17 @@ public class TablesOneToFiveTests : GameTest
         Assert.Equal(Color.red, lane.pokemonWord[6].color);
         Assert.Equal(2, Find<Diepoint>().isBallBonusCount);
         Assert.Contains(Googleid.achievement_complete_search_word_pokemon, Service.achievements);
+
+        var sprite = lane.GetComponent<SpriteRenderer>();
+        Host.Seconds(1);
+        Assert.False(sprite.enabled);
+        Ball.transform.position = new Vector3(-2, 0, 0);
+        Host.Step();
+        Host.Seconds(0.3f);
+        Assert.True(sprite.enabled);
+        Ball.transform.position = new Vector3(0, 3, 0);
+        Host.Seconds(0.6f);
+        Assert.False(sprite.enabled);
     }
 
     [Fact]
@@ -274,7 +287,9 @@ public class TablesOneToFiveTests : GameTest
             foreach (string n in new[] { "hi", "lo", "onNarrowL", "onNarrowR", "onNarrowC" })
                 typeof(CardRandom).GetField(n).SetValue(c, Scenes.Make(n, c.transform).AddComponent<SpriteRenderer>());
             c.on = new Sprite(); c.off = new Sprite();
+            c.winSound = new AudioClip("cardWin", 0.1f);
         });
+        msc.soundPlayMiniGame = true;
         Host.Step();
         string shown = card.cardType.text;
         Host.Trigger(card.gameObject, Ball);
@@ -287,6 +302,17 @@ public class TablesOneToFiveTests : GameTest
         bool won = guessedLow ? now <= was : now >= was;
         Assert.Equal(won, card.win);
         Assert.Equal(won ? 5000 : 0, Sc.score);
+        Assert.Equal(won, AudioSource.played.Any(p => p.clip == "cardWin"));
+
+        for (int round = 0; round < 50 && card.win; round++)
+        {
+            Host.Seconds(1);
+            AudioSource.played.Clear();
+            Host.Trigger(card.gameObject, Ball);
+            Host.Seconds(1.2f);
+        }
+        Assert.False(card.win);
+        Assert.DoesNotContain(AudioSource.played, p => p.clip == "cardWin");
     }
 
     [Fact]
@@ -313,8 +339,8 @@ public class TablesOneToFiveTests : GameTest
         Host.Trigger(zone.gameObject, Ball);
         void Enter()
         {
-            Host.Step();
-            if (!wheel.GetComponent<Collider2D>().enabled) Host.Step();
+            Host.Step(2);
+            Assert.True(wheel.GetComponent<Collider2D>().enabled);
             Host.Trigger(wheel.gameObject, Ball);
         }
         Body.velocity = new Vector2(0, -2);

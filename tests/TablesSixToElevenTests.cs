@@ -69,6 +69,20 @@ public class TablesSixToElevenTests : GameTest
     }
 
     [Fact]
+    public void TheOuterRingTurnsOneStepAtATimeAndInnerHitsPastTheLastLightLightNothing()
+    {
+        RingTable(0);
+        Play();
+        for (int i = 0; i < 9; i++) rings.OnOutCircle();
+        float angle = rings.circleOut.transform.eulerAngles.z;
+        Host.Seconds(0.3f);
+        Assert.Equal((angle - 20 + 360) % 360, rings.circleOut.transform.eulerAngles.z, 2);
+
+        for (int i = 0; i < 14; i++) rings.OnInCircle();
+        Assert.True(rings.rotationIn[11].enabled);
+    }
+
+    [Fact]
     public void CannonPortFiresTheMiniShotsAndTheLongScoreWrapsIntoTheNextLevel()
     {
         MiniShoot ms = null;
@@ -103,9 +117,15 @@ public class TablesSixToElevenTests : GameTest
         Host.Trigger(port.gameObject, Ball);
         Assert.True(Body.isKinematic);
         Assert.False(ms.GetComponent<Collider2D>().enabled);
+        var second = Scenes.Make("SecondBall", null, typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(CircleCollider2D));
+        second.tag = "Ball";
+        Host.Seconds(0.5f);
+        Host.Trigger(port.gameObject, second);
         Host.Seconds(3);
         Assert.Equal(Obj("PortOut").transform.position, Ball.transform.position);
         Assert.False(Body.isKinematic);
+        Assert.False(second.GetComponent<Rigidbody2D>().isKinematic);
+        Object.Destroy(second);
         var shots = Object.FindObjectsOfType<MiniBall>();
         Assert.Equal(2, shots.Length);
         Assert.True(shots[0].GetComponent<Rigidbody2D>().velocity.y > 0);
@@ -422,8 +442,10 @@ public class TablesSixToElevenTests : GameTest
     ClockStrings clock;
     LuclacDongho pendulum;
 
-    void ClockTable() => Table(11, () =>
+    /// <summary>Table 11's clock; the strings' Start may come before the clock's.</summary>
+    void ClockTable(bool stringsFirst = false) => Table(11, () =>
     {
+        clock = stringsFirst ? Part<ClockStrings>("ClockStrings") : null;
         var face = Scenes.Make("Clock", null, typeof(SpriteRenderer), typeof(BoxCollider2D));
         var animator = face.AddComponent<ClockAnimator>();
         animator.hours = Scenes.Make("Hours", face.transform).transform;
@@ -447,8 +469,9 @@ public class TablesSixToElevenTests : GameTest
             l.x2On.SetActive(false);
         });
         Object.FindObjectOfType<Score>().score_larger = true;
-        clock = Part<ClockStrings>("ClockStrings", c =>
+        clock ??= Part<ClockStrings>("ClockStrings");
         {
+            var c = clock;
             c.strings = new[] { "1", "2", "3" };
             c.gears = c.strings.Select(s => Scenes.Make("Gear" + s, null, typeof(SpriteRenderer)).AddComponent<LuckyStoner>().gameObject).ToArray();
             foreach (var g in c.gears) g.GetComponent<LuckyStoner>().center = Scenes.Make("GearCenter").transform;
@@ -457,7 +480,7 @@ public class TablesSixToElevenTests : GameTest
             c.stateClockText = Scenes.Label("ClockState", null, "BROKEN");
             c.bigGears = new Sprite();
             c.smallGears = new Sprite();
-        });
+        }
     });
 
     [Fact]
@@ -490,6 +513,29 @@ public class TablesSixToElevenTests : GameTest
         float x = pendulum.transform.position.x;
         Host.Step(5);
         Assert.NotEqual(x, pendulum.transform.position.x);
+    }
+
+    [Fact]
+    public void AClockSetUnbrokenRunsAtOnceAndAnAnalogClockPaysByItsSecond()
+    {
+        PlayerPrefs.SetFloat("brokenclockOn", 0);
+        PlayerPrefs.Save();
+        ClockTable(stringsFirst: true);
+        Find<ClockAnimator>().analog = true;
+        Play();
+        Assert.True(pendulum.canActive);
+        Assert.True(Obj("Clock").GetComponent<Collider2D>().enabled);
+        Assert.Equal("CURRENT TIME", clock.stateClockText.text);
+        Host.Step();
+        var now = System.DateTime.Now;
+        Host.Trigger(Obj("Clock"), Ball);
+        Assert.InRange(Sc.score_ex, (now.Second - 2) * 100, (now.Second + 2) * 100);
+
+        long before = Sc.score_ex;
+        clock.stateClockText = null;
+        Host.Trigger(clock.gameObject, Ball);
+        Host.Seconds(1.5f);
+        Assert.Equal(before + 2000, Sc.score_ex);
     }
 
     [Fact]
