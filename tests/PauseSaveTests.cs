@@ -107,6 +107,11 @@ public class PauseSaveTests : GameTest
         Find<Spring>().flipperReady = true;
         Host.Pause(true);
         Assert.True(pm.isPause);
+        Host.Pause(false);
+        Assert.True(pm.isPause);
+        Escape();
+        Assert.False(pm.isPause);
+        Assert.Equal(1f, Time.timeScale);
 
         PlayerPrefs.DeleteKey("continueMode1");
         Host.Quit();

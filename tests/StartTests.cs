@@ -86,6 +86,15 @@ public class StartTests : GameTest
         Assert.Contains(AudioSource.played, p => p.clip == "spring");
 
         Load(1);
+        ball = Find<Diepoint>().ball.GetComponent<Rigidbody2D>();
+        Input.MouseDown(new Vector3(600, 100, 0));
+        Host.Step(1, 0.01f);
+        Host.Seconds(1, 0.01f);
+        Input.MouseUp();
+        Host.Step(4, 0.01f);
+        Assert.True(ball.velocity.y > shortPull);
+
+        Load(1);
         Vector3 pause = Camera.main.WorldToScreenPoint(Find<PauseMenu>().pauseButton.transform.position);
         Click(pause, 0.04f);
         Assert.True(Find<PauseMenu>().isPause);
@@ -240,5 +249,12 @@ public class StartTests : GameTest
         Host.Seconds(1.1f);
         Assert.Equal(1, Scene);
         Assert.NotSame(sc, Find<Score>());
+
+        sc = Find<Score>();
+        sc.show(true);
+        Assert.True(Obj("HighScorePanel").activeSelf);
+        sc.Menu();
+        Host.Seconds(1.1f);
+        Assert.Equal(2, Scene);
     }
 }

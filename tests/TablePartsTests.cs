@@ -41,6 +41,14 @@ public class TablePartsTests : GameTest
             m.sp = Sprite("Shown").GetComponent<SpriteRenderer>();
             m.coll = m.gameObject.AddComponent<BoxCollider2D>();
         });
+        var single = Add<ModeBumper>("SingleMode", m =>
+        {
+            m.gameObject.AddComponent<SpriteRenderer>();
+            m.gameObject.AddComponent<BoxCollider2D>();
+            m.sprites = new[] { new Sprite() };
+            m.colorChoose = new[] { Sprite("c").GetComponent<SpriteRenderer>() };
+            m.sp = Sprite("SingleShown").GetComponent<SpriteRenderer>();
+        });
         var galaxy = Add<Galaxy>("Galaxy", g =>
         {
             g.sps = new[] { new Sprite(), new Sprite() };
@@ -67,6 +75,8 @@ public class TablePartsTests : GameTest
         Assert.NotEqual(0, mode.currentMode);
         Assert.Equal(mode.currentMode == 3, mode.coll.isTrigger);
         Assert.Single(mode.colorChoose, c => c.enabled);
+        Assert.True(System.Threading.Tasks.Task.Run(() => Host.Trigger(single.gameObject, Ball)).Wait(5000));
+        Assert.Same(single.sprites[0], single.sp.sprite);
 
         Host.Trigger(Obj("Planet"), Ball);
         Assert.Equal(galaxy.score, int.Parse(galaxy.scoreText.text));
@@ -194,6 +204,14 @@ public class TablePartsTests : GameTest
         Host.Step(2);
         Assert.True(bound.GetComponent<SpriteRenderer>().enabled);
         Ball.transform.position = new Vector3(0, 0, 0);
+        Host.Step(2);
+        Assert.False(bound.GetComponent<SpriteRenderer>().enabled);
+
+        Ball.transform.position = new Vector3(2, 2, 0);
+        Host.Trigger(bound.gameObject, Ball);
+        Host.Step(2);
+        Ball.transform.position = new Vector3(0, 0, 0);
+        Host.Trigger(bound.gameObject, Ball, "Exit");
         Host.Step(2);
         Assert.False(bound.GetComponent<SpriteRenderer>().enabled);
     }

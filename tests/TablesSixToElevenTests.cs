@@ -168,8 +168,9 @@ public class TablesSixToElevenTests : GameTest
                 h.skull = Row("Skull"); h.heart = Row("Heart"); h.star = Row("Star");
                 h.x2 = Row("RowX2"); h.x4 = Row("RowX4"); h.x6 = Row("RowX6");
                 h.x2Text = Sprite("X2Text");
+                h.heart.SetActive(false);
             });
-            foreach (string t in new[] { "skull", "x2" })
+            foreach (string t in new[] { "skull", "x2", "heart" })
                 Part<HearthSkullStarBump>("Sensor_" + t, s => { s.gameObject.AddComponent<SpriteRenderer>(); s.type = t; });
             Part<MusicWave>("Wave", w => w.gameObject.AddComponent<SpriteRenderer>());
         });
@@ -197,6 +198,10 @@ public class TablesSixToElevenTests : GameTest
         Assert.Equal(Color.white, hss.x2Text.color);
         Assert.Equal(10000, Sc.score);
 
+        Host.Trigger(Obj("Sensor_heart"), Ball);
+        Assert.True(hss.heart.activeSelf);
+        Assert.True(hss.heart.GetComponent<GetChilds>().childs[0].enabled);
+
         var wave = Obj("Wave").GetComponent<Renderer>();
         Host.Seconds(1);
         Assert.True(wave.sharedMaterial.GetTextureOffset("_MainTex").x > 0.15f);
@@ -210,7 +215,7 @@ public class TablesSixToElevenTests : GameTest
         {
             var snowman = Scenes.Make("Snowman");
             foreach (string part in new[] { "Hat", "Scarf" })
-                Sprite(part, snowman.transform).transform.localPosition = new Vector3(part == "Hat" ? 1 : -1, 2, 0);
+                Sprite(part, snowman.transform).transform.localPosition = new Vector3(part == "Hat" ? 0 : -1, 2, 0);
             GameObject Item(string name)
             {
                 var it = Host.Prefab(Scenes.Make(name, null, typeof(SpriteRenderer)));
@@ -236,7 +241,7 @@ public class TablesSixToElevenTests : GameTest
         Host.Trigger(Obj("PortSpring"), Ball, "Exit");
         Host.Trigger(santa.gameObject, Ball);
         Host.Seconds(1.1f);
-        Assert.Equal(new Vector3(1, 2, 0), Obj("Snowman/Hat").transform.localPosition);
+        Assert.Equal(new Vector3(0, 2, 0), Obj("Snowman/Hat").transform.localPosition);
         Assert.Single(Obj("Snowman").GetComponentsInChildren<SnowManItems>());
         Assert.Equal(2, Obj("Snowman").transform.childCount);
         Assert.False(Sc.x6);
@@ -276,8 +281,17 @@ public class TablesSixToElevenTests : GameTest
             });
         });
         Play();
+        snowman.listspoint[2].SetActive(false);
         Host.Collide(snowman.gameObject, Ball);
-        Assert.Equal(700, Sc.score);
+        Host.Seconds(1.1f);
+        Assert.False(Body.isKinematic);
+        Ball.transform.position = Vector3.zero;
+        Host.Step();
+        Assert.True(snowman.GetComponent<Collider2D>().enabled);
+
+        snowman.listspoint[2].SetActive(true);
+        Host.Collide(snowman.gameObject, Ball);
+        Assert.Equal(1400, Sc.score);
         Assert.True(Body.isKinematic);
         Assert.Equal(new Vector3(0, 2, 0), Ball.transform.position);
         Host.Seconds(1.1f);
