@@ -297,6 +297,7 @@ public class CircleLucky : MonoBehaviour
         {
             // Slot 13 is green, odd slots and 14 are red, other even slots are black; a win needs
             // the matching colour chosen.
+            bool paid = true;
             if (count == 13 && green.activeSelf)
             {
                 msc.sc.AddScore(100000, green.transform.position);
@@ -350,6 +351,7 @@ public class CircleLucky : MonoBehaviour
             }
             else
             {
+                paid = false;
                 if (msc.info)
                 {
                     try
@@ -375,7 +377,7 @@ public class CircleLucky : MonoBehaviour
                 if (up.enabled) ball.GetComponent<Rigidbody2D>().AddForce(Vector2.up * 100);
             }
 
-            if (win)
+            if (win && paid)
             {
                 if (msc)
                 {

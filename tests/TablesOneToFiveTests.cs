@@ -331,7 +331,9 @@ public class TablesOneToFiveTests : GameTest
             c.down = Scenes.Make("Down", c.transform).AddComponent<SpriteRenderer>();
             c.rotations = Enumerable.Range(0, 15).Select(i => i * 24f).ToArray();
             c.colors = Enumerable.Range(0, 15).Select(i => Color.white).ToArray();
+            c.win = new AudioClip("rouletteWin", 0.1f);
         });
+        msc.soundPlayMiniGame = true;
         // The wheel's collider is on only while the ball is in the secret zone (armed by a lane pass).
         var zone = Add<CheckZoom>("Zone", z => { z.haveEnter = true; z.layerIgnore = 1 << LayerMask.NameToLayer("ZoneWall"); });
         Host.Step();
@@ -361,6 +363,18 @@ public class TablesOneToFiveTests : GameTest
         int[] paid = { 100000, 10000, 5000, 0 };
         Assert.Contains(Sc.score, paid);
         Assert.Equal(Sc.score == 0, msc.info.text == "You need more lucky");
+        Assert.Equal(Sc.score > 0, AudioSource.played.Any(p => p.clip == "rouletteWin"));
+
+        for (int round = 0; round < 30 && msc.info.text != "You need more lucky"; round++)
+        {
+            Host.Seconds(3.1f);
+            AudioSource.played.Clear();
+            Body.velocity = new Vector2(0, 2);
+            Enter();
+            Host.Seconds(3);
+        }
+        Assert.Equal("You need more lucky", msc.info.text);
+        Assert.DoesNotContain(AudioSource.played, p => p.clip == "rouletteWin");
     }
 
     [Fact]
