@@ -543,7 +543,8 @@ public class TablesSixToElevenTests : GameTest
         Host.Step();
         var now = System.DateTime.Now;
         Host.Trigger(Obj("Clock"), Ball);
-        Assert.InRange(Sc.score_ex, (now.Second - 2) * 100, (now.Second + 2) * 100);
+        Assert.Equal(0, Sc.score_ex % 100);
+        Assert.InRange((now.Second - Sc.score_ex / 100 + 60) % 60, 0, 1);
 
         long before = Sc.score_ex;
         clock.stateClockText = null;
