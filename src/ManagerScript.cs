@@ -81,17 +81,17 @@ public class ManagerScript : MonoBehaviour
 		dp = FindObjectOfType<Diepoint>();
 		sc = GameMaster.Instance.sc;
 		outcome = new int[wheels.Length];
-		if ((bool)subFlipper)
+		if (subFlipper)
 		{
-			subFlipper.SetActive(value: true);
+			subFlipper.SetActive(true);
 			countTime = timeSubFlipper + Time.time;
 			canUpdateTimeCountText = true;
 		}
-		if ((bool)timeCountSubFlipper)
+		if (timeCountSubFlipper)
 		{
 			timeCountSubFlipper.text = string.Empty;
 		}
-		if ((bool)timeCountExtraBall)
+		if (timeCountExtraBall)
 		{
 			timeCountExtraBall.text = string.Empty;
 		}
@@ -109,29 +109,29 @@ public class ManagerScript : MonoBehaviour
 		{
 			// Counts down whole seconds to countTime. At expiry it hides the sub flipper and stops
 			// updating.
-			if (countTime > Time.time && (bool)timeCountSubFlipper)
+			if (countTime > Time.time && timeCountSubFlipper)
 			{
 				timeCountSubFlipper.text = Mathf.RoundToInt(countTime - Time.time) + " SubFlipper";
 			}
 			else
 			{
-				if ((bool)timeCountSubFlipper)
+				if (timeCountSubFlipper)
 					timeCountSubFlipper.text = string.Empty;
 				canUpdateTimeCountText = false;
-				subFlipper.SetActive(value: false);
+				subFlipper.SetActive(false);
 			}
 		}
 		if (canUpdateTimeCountExtraText)
 		{
 			// The countdown also ends early if dp.isBallBonus is cleared elsewhere. Either way the
 			// ball sprite reverts to ballBackup.
-			if (countTimeExtraBall > Time.time && (bool)timeCountExtraBall && dp.isBallBonus)
+			if (countTimeExtraBall > Time.time && timeCountExtraBall && dp.isBallBonus)
 			{
 				timeCountExtraBall.text = Mathf.RoundToInt(countTimeExtraBall - Time.time) + " ExtraBall";
 			}
 			else
 			{
-				if ((bool)timeCountExtraBall)
+				if (timeCountExtraBall)
 					timeCountExtraBall.text = string.Empty;
 				canUpdateTimeCountExtraText = false;
 				dp.isBallBonus = false;
@@ -142,19 +142,11 @@ public class ManagerScript : MonoBehaviour
 
 	private void calculateOutcome()
 	{
-		int arg = 0;
-		int num = 0;
-		int num2 = 0;
-		int num3;
-		for (; num < wheels.Length; num++)
+		for (int i = 0; i < wheels.Length; i++)
 		{
-			num3 = 0;
-			num2 = slotPositions.Length;
 			// Each reel takes a uniform pick of slotPositions, truncated to int. With 9 entries
 			// each value has a 1/9 chance.
-			int num4 = Random.Range(num3, num2);
-			outcome[arg] = (int)slotPositions[num4];
-			arg++;
+			outcome[i] = (int)slotPositions[Random.Range(0, slotPositions.Length)];
 		}
 		startSpining();
 	}
@@ -162,80 +154,73 @@ public class ManagerScript : MonoBehaviour
 	private void startSpining()
 	{
 		areWeSpinning = true;
-		int num = 0;
-		int num2 = 0;
-		float num3 = 0f;
-		GameObject[] array = wheels;
-		foreach (GameObject gameObject in array)
+		int index = 0;
+		float stopTime = 0f;
+		foreach (GameObject wheel in wheels)
 		{
 			// Reel i stops at spinTime + i*offset, e.g. 2, 2.5 and 3 s in fast mode. The last
 			// value is passed on, so payout waits for the slowest reel.
-			num3 = spinTime + spinTimeOffset * (float)num;
-			int num4 = outcome[num2];
-			num++;
-			num2++;
-			gameObject.GetComponent<WheelScript>().spinTime = num3;
-			gameObject.GetComponent<WheelScript>().startSpinning = true;
-			gameObject.GetComponent<WheelScript>().endPosition = num4;
+			stopTime = spinTime + spinTimeOffset * index;
+			wheel.GetComponent<WheelScript>().spinTime = stopTime;
+			wheel.GetComponent<WheelScript>().startSpinning = true;
+			wheel.GetComponent<WheelScript>().endPosition = outcome[index];
+			index++;
 		}
-		if ((bool)startSpinning && soundPlayMiniGame)
+		if (startSpinning && soundPlayMiniGame)
 		{
 			dp.sm.PlaySound(startSpinning, dp.sm.volumeSound);
 		}
-		StartCoroutine(spinningTime(num3));
+		StartCoroutine(spinningTime(stopTime));
 	}
 
 	private void getCollection()
 	{
-		string text = string.Empty;
-		float item;
-		foreach (int item2 in outcome)
+		string key = string.Empty;
+		foreach (int reel in outcome)
 		{
-			// Integral floats print without decimals, giving keys like "3|0|7" that compare
-			// against the file text.
-			item = item2;
-			if (text == string.Empty)
+			// The reels' values joined by "|" give keys like "3|0|7" that compare against the
+			// file text.
+			if (key == string.Empty)
 			{
-				text = string.Empty + item;
+				key = reel.ToString();
 			}
 			else
 			{
-				text = text + "|" + item;
+				key = key + "|" + reel;
 			}
 		}
-		payPlayer(text);
+		payPlayer(key);
 		areWeSpinning = false;
 	}
 
 	private void payPlayer(string payment)
 	{
-		string[] array = payment.Split(char.Parse("|"));
-		int num = 0;
-		string[] array2 = matches;
-		foreach (string text in array2)
+		string[] reels = payment.Split('|');
+		int pay = 0;
+		foreach (string match in matches)
 		{
-			string[] array3 = text.Split(char.Parse(":"));
-			string text2 = array3[1];
-			string[] array4 = array3[0].Split(char.Parse("|"));
+			string[] line = match.Split(':');
+			string points = line[1];
+			string[] pattern = line[0].Split('|');
 			// "*" matches any reel value. The break below stops at the first matching line, so
 			// line order in the file sets priority.
-			if ((!(array4[0] == array[0]) && !(array4[0] == "*")) || (!(array4[1] == array[1]) && !(array4[1] == "*")) || (!(array4[2] == array[2]) && !(array4[2] == "*")))
+			if ((pattern[0] != reels[0] && pattern[0] != "*") || (pattern[1] != reels[1] && pattern[1] != "*") || (pattern[2] != reels[2] && pattern[2] != "*"))
 			{
 				continue;
 			}
-			if (int.Parse(text2) > num)
+			if (int.Parse(points) > pay)
 			{
-				num = int.Parse(text2);
+				pay = int.Parse(points);
 			}
-			if (array4.Length == 4 && array4[3] != null && !(array4[3] == string.Empty))
+			if (pattern.Length == 4 && pattern[3] != null && pattern[3] != string.Empty)
 			{
-				if (array4[3].Contains("BallBonus300"))
+				if (pattern[3].Contains("BallBonus300"))
 				{
-					if ((bool)dp)
+					if (dp)
 					{
 						dp.isBallBonus = true;
 					}
-					if ((bool)ballBonus)
+					if (ballBonus)
 					{
 						dp.ball.GetComponent<SpriteRenderer>().sprite = ballBonus;
 					}
@@ -252,13 +237,13 @@ public class ManagerScript : MonoBehaviour
 						info.text = "Win! You have get Ball Bonus in 300s";
 					}
 				}
-				else if (array4[3].Contains("BallBonus60"))
+				else if (pattern[3].Contains("BallBonus60"))
 				{
-					if ((bool)dp)
+					if (dp)
 					{
 						dp.isBallBonus = true;
 					}
-					if ((bool)ballBonus)
+					if (ballBonus)
 					{
 						dp.ball.GetComponent<SpriteRenderer>().sprite = ballBonus;
 					}
@@ -275,13 +260,13 @@ public class ManagerScript : MonoBehaviour
 						info.text = "Win! You have get Ball Bonus in 60s";
 					}
 				}
-				else if (array4[3].Contains("BallBonus15"))
+				else if (pattern[3].Contains("BallBonus15"))
 				{
-					if ((bool)dp)
+					if (dp)
 					{
 						dp.isBallBonus = true;
 					}
-					if ((bool)ballBonus)
+					if (ballBonus)
 					{
 						dp.ball.GetComponent<SpriteRenderer>().sprite = ballBonus;
 					}
@@ -298,18 +283,18 @@ public class ManagerScript : MonoBehaviour
 						info.text = "Win! You have get Ball Bonus in 15s";
 					}
 				}
-				else if (array4[3].Contains("+2X"))
+				else if (pattern[3].Contains("+2X"))
 				{
 					// Multipliers only step upward. +2X is ignored while any higher flag is set,
 					// and "+68X" grants x6 first and x8 on a later win.
 					if (!sc.x2 && !sc.x4 && !sc.x6 && !sc.x8)
 					{
 						sc.x2 = true;
-						if ((bool)dp)
+						if (dp)
 						{
 							dp.isBallBonus = true;
 						}
-						if ((bool)ballBonus)
+						if (ballBonus)
 						{
 							dp.ball.GetComponent<SpriteRenderer>().sprite = ballBonus;
 						}
@@ -325,18 +310,18 @@ public class ManagerScript : MonoBehaviour
 						}
 					}
 				}
-				else if (array4[3].Contains("+4X"))
+				else if (pattern[3].Contains("+4X"))
 				{
 					if (!sc.x4 && !sc.x6 && !sc.x8)
 					{
 						sc.x4 = true;
 						x2.color = xColor;
 						x4.color = xColor;
-						if ((bool)dp)
+						if (dp)
 						{
 							dp.isBallBonus = true;
 						}
-						if ((bool)ballBonus)
+						if (ballBonus)
 						{
 							dp.ball.GetComponent<SpriteRenderer>().sprite = ballBonus;
 						}
@@ -351,7 +336,7 @@ public class ManagerScript : MonoBehaviour
 						}
 					}
 				}
-				else if (array4[3].Contains("+68X"))
+				else if (pattern[3].Contains("+68X"))
 				{
 					if (!sc.x6 && !sc.x8)
 					{
@@ -368,11 +353,11 @@ public class ManagerScript : MonoBehaviour
 							Debug.Log("Error key: Win! You have get X6 Score");
 							info.text = "Win! You have get X6 Score";
 						}
-						if ((bool)dp)
+						if (dp)
 						{
 							dp.isBallBonus = true;
 						}
-						if ((bool)ballBonus)
+						if (ballBonus)
 						{
 							dp.ball.GetComponent<SpriteRenderer>().sprite = ballBonus;
 						}
@@ -393,19 +378,19 @@ public class ManagerScript : MonoBehaviour
 							Debug.Log("Error key: Win! You have get X8 Score");
 							info.text = "Win! You have get X8 Score";
 						}
-						if ((bool)dp)
+						if (dp)
 						{
 							dp.isBallBonus = true;
 						}
-						if ((bool)ballBonus)
+						if (ballBonus)
 						{
 							dp.ball.GetComponent<SpriteRenderer>().sprite = ballBonus;
 						}
 					}
 				}
-				else if (array4[3].Contains("Flipper") && (bool)subFlipper)
+				else if (pattern[3].Contains("Flipper") && subFlipper)
 				{
-					subFlipper.SetActive(value: true);
+					subFlipper.SetActive(true);
 					countTime = timeSubFlipper + Time.time;
 					canUpdateTimeCountText = true;
 					try
@@ -423,32 +408,32 @@ public class ManagerScript : MonoBehaviour
 		}
 		// Any payout message replaces the bonus message set above. Bonus text therefore stays only
 		// when the matched line pays 0.
-		if (num > 0)
+		if (pay > 0)
 		{
-			sc.AddScore(num, base.transform.position);
-			totalScore += num;
-			if ((bool)info)
+			sc.AddScore(pay, transform.position);
+			totalScore += pay;
+			if (info)
 			{
 				try
 				{
-					info.text = LanguageDictionary.stringList["Winner! We paid you"] + " " + num + " $";
+					info.text = LanguageDictionary.stringList["Winner! We paid you"] + " " + pay + " $";
 				}
 				catch
 				{
 					Debug.Log("Error key: Winner! We paid you");
-					info.text = "Winner! We paid you " + num + " $";
+					info.text = "Winner! We paid you " + pay + " $";
 				}
 			}
-			if ((bool)winner && soundPlayMiniGame)
+			if (winner && soundPlayMiniGame)
 			{
 				dp.sm.PlaySound(winner, dp.sm.volumeSound);
 			}
-			if ((bool)coinDrop && soundPlayMiniGame)
+			if (coinDrop && soundPlayMiniGame)
 			{
 				dp.sm.PlaySound(coinDrop, dp.sm.volumeSound);
 			}
 		}
-		else if ((bool)info)
+		else if (info)
 		{
 			try
 			{
