@@ -68,8 +68,8 @@ public class LuckyText : MonoBehaviour
 		}
 		dp = FindObjectOfType<Diepoint>();
 		sc = GameMaster.Instance.sc;
-		positionTextEffect = base.transform;
-		if ((bool)stringText)
+		positionTextEffect = transform;
+		if (stringText)
 		{
 			stringTextBackUp = stringText.color;
 			stringText.color = Color.gray;
@@ -82,7 +82,7 @@ public class LuckyText : MonoBehaviour
 				strings[i] = stringValue.Substring(i, 1);
 			}
 		}
-		if ((bool)multiScoreText)
+		if (multiScoreText)
 		{
 			// Alpha 105 of 255 dims the multiplier label until the word is completed.
 			Color32 c = stringTextBackUp;
@@ -102,62 +102,62 @@ public class LuckyText : MonoBehaviour
 
 	public void UpdateStatus()
 	{
-		string text = string.Empty;
-		int num = 0;
+		string word = string.Empty;
+		int lit = 0;
 		for (int i = 0; i < intString; i++)
 		{
-			string empty = string.Empty;
+			string letter;
 			// A nonzero entry marks a collected letter. It is wrapped in a rich-text colour tag
 			// with the saved original colour, while uncollected letters show the gray set in
 			// Start.
 			if (intStrings[i] != 0)
 			{
-				num++;
-				empty = "<color=#" + ColorUtility.ToHtmlStringRGBA(stringTextBackUp) + ">" + strings[i] + "</color>";
+				lit++;
+				letter = "<color=#" + ColorUtility.ToHtmlStringRGBA(stringTextBackUp) + ">" + strings[i] + "</color>";
 			}
 			else
 			{
-				empty = strings[i];
+				letter = strings[i];
 			}
-			text = text + string.Empty + empty;
+			word = word + letter;
 		}
-		stringText.text = text;
+		stringText.text = word;
 		// Completion means every intStrings entry is nonzero. haveExtraball keeps isBallBonusCount
 		// from rising again if this runs after completion.
-		if (num == intString)
+		if (lit == intString)
 		{
 			multiScoreText.color = stringTextBackUp;
-			if ((bool)dp)
+			if (dp)
 			{
 				if (!haveExtraball)
 				{
 					dp.isBallBonusCount++;
 					haveExtraball = true;
 				}
-				if ((bool)sc.scoreTextEffect)
+				if (sc.scoreTextEffect)
 				{
-					GameObject gameObject = Object.Instantiate(sc.scoreTextEffect, base.transform.position, Quaternion.identity);
+					GameObject effect = Instantiate(sc.scoreTextEffect, transform.position, Quaternion.identity);
 					try
 					{
 						// A missing localization key throws. The catch falls back to the literal
 						// English text.
-						gameObject.GetComponent<AddScoreTextEffect>().score.text = LanguageDictionary.stringList["Extra Ball"];
+						effect.GetComponent<AddScoreTextEffect>().score.text = LanguageDictionary.stringList["Extra Ball"];
 					}
 					catch
 					{
 						Debug.Log("Error key: Extra Ball");
-						gameObject.GetComponent<AddScoreTextEffect>().score.text = "Extra Ball";
+						effect.GetComponent<AddScoreTextEffect>().score.text = "Extra Ball";
 					}
-					gameObject.GetComponent<AddScoreTextEffect>().score.fontSize = 40;
-					gameObject.GetComponent<AddScoreTextEffect>().score.color = Color.red;
-					Object.DestroyObject(gameObject, 1f);
+					effect.GetComponent<AddScoreTextEffect>().score.fontSize = 40;
+					effect.GetComponent<AddScoreTextEffect>().score.color = Color.red;
+					DestroyObject(effect, 1f);
 				}
-				if ((bool)ballBonus)
+				if (ballBonus)
 				{
 					dp.ball.GetComponent<SpriteRenderer>().sprite = ballBonus;
 				}
 			}
-			if ((bool)soundCompleted)
+			if (soundCompleted)
 			{
 				GameMaster.Instance.sm.PlaySoundUnlimit(soundCompleted, GameMaster.Instance.sm.volumeSound);
 			}
@@ -206,20 +206,20 @@ public class LuckyText : MonoBehaviour
 	{
 		// Random.Range with int arguments excludes the max, so rolls run 0..100 and rateDrop 30
 		// succeeds on 31 of 101 rolls.
-		int num = Random.Range(0, 101);
-		if (num <= rateDrop)
+		int roll = Random.Range(0, 101);
+		if (roll <= rateDrop)
 		{
 			// This can pick a letter that is already lit, which makes no progress. UpdateStatus
 			// runs even when the roll misses.
-			int num2 = Random.Range(0, intString);
-			intStrings[num2] = 1;
-			if ((bool)sc.scoreTextEffect && (bool)positionTextEffect)
+			int letter = Random.Range(0, intString);
+			intStrings[letter] = 1;
+			if (sc.scoreTextEffect && positionTextEffect)
 			{
-				GameObject gameObject = Object.Instantiate(sc.scoreTextEffect, positionTextEffect.position, Quaternion.identity);
-				gameObject.GetComponent<AddScoreTextEffect>().score.text = strings[num2];
-				gameObject.GetComponent<AddScoreTextEffect>().score.fontSize = 40;
-				gameObject.GetComponent<AddScoreTextEffect>().score.color = stringTextBackUp;
-				Object.DestroyObject(gameObject, 1f);
+				GameObject effect = Instantiate(sc.scoreTextEffect, positionTextEffect.position, Quaternion.identity);
+				effect.GetComponent<AddScoreTextEffect>().score.text = strings[letter];
+				effect.GetComponent<AddScoreTextEffect>().score.fontSize = 40;
+				effect.GetComponent<AddScoreTextEffect>().score.color = stringTextBackUp;
+				DestroyObject(effect, 1f);
 			}
 		}
 		UpdateStatus();

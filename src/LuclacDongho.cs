@@ -45,7 +45,7 @@ public class LuclacDongho : MonoBehaviour
 		timeCount += Time.fixedDeltaTime;
 		// The per-step angle step is speed*sin(7t - π/2) = -speed*cos(7t). It starts at -speed
 		// and changes sign every π/7 ≈ 0.45 of accumulated timeCount.
-		base.transform.RotateAround(center.position, Vector3.forward, speed * Mathf.Sin(7f * timeCount - Mathf.PI / 2f));
+		transform.RotateAround(center.position, Vector3.forward, speed * Mathf.Sin(7f * timeCount - Mathf.PI / 2f));
 	}
 
 	private void OnTriggerEnter2D(Collider2D col)
@@ -57,10 +57,10 @@ public class LuclacDongho : MonoBehaviour
 			sp.sprite = hit;
 			// A slot may be hit again. Points are slot*100*Xscore, e.g. slot 7 at X3 gives 2100,
 			// and slot 0 gives nothing.
-			int num = Random.Range(0, checkTime.Length);
-			checkTime[num] = 1;
-			cookuClock.offs[num].enabled = true;
-			infoTimeHit.text = string.Empty + num;
+			int slot = Random.Range(0, checkTime.Length);
+			checkTime[slot] = 1;
+			cookuClock.offs[slot].enabled = true;
+			infoTimeHit.text = slot.ToString();
 			// check stays true while playEffect runs, so a second effect cannot start on top of
 			// it.
 			if (!check)
@@ -68,8 +68,8 @@ public class LuclacDongho : MonoBehaviour
 				CheckCompletedMission();
 			}
 			Invoke("RestoreState", 1f);
-			GameMaster.Instance.sc.AddScore_Ex(num * 100 * cookuClock.Xscore, base.transform.position);
-			if ((bool)hitSound)
+			GameMaster.Instance.sc.AddScore_Ex(slot * 100 * cookuClock.Xscore, transform.position);
+			if (hitSound)
 			{
 				GameMaster.Instance.sm.PlaySound(hitSound, GameMaster.Instance.sm.volumeSound);
 			}
@@ -84,16 +84,16 @@ public class LuclacDongho : MonoBehaviour
 
 	public void CheckCompletedMission()
 	{
-		bool flag = true;
+		bool completed = true;
 		for (int i = 0; i < checkTime.Length; i++)
 		{
 			if (checkTime[i] == 0)
 			{
-				flag = false;
+				completed = false;
 				break;
 			}
 		}
-		if (flag)
+		if (completed)
 		{
 			StartCoroutine(playEffect());
 		}
@@ -127,22 +127,22 @@ public class LuclacDongho : MonoBehaviour
 			if (!GameMaster.Instance.sc.x4)
 			{
 				GameMaster.Instance.sc.x4 = true;
-				if ((bool)xScoreSound)
+				if (xScoreSound)
 				{
 					GameMaster.Instance.sm.PlaySound(xScoreSound, GameMaster.Instance.sm.volumeSound);
 				}
-				if ((bool)x4On)
+				if (x4On)
 				{
-					x4On.SetActive(value: true);
+					x4On.SetActive(true);
 				}
-				if ((bool)GameMaster.Instance.dp)
+				if (GameMaster.Instance.dp)
 				{
 					if (!haveExtraBallX4)
 					{
 						GameMaster.Instance.dp.isBallBonusCount++;
 						haveExtraBallX4 = true;
 					}
-					if ((bool)ballBonus)
+					if (ballBonus)
 					{
 						GameMaster.Instance.dp.ball.GetComponent<SpriteRenderer>().sprite = ballBonus;
 					}
@@ -152,22 +152,22 @@ public class LuclacDongho : MonoBehaviour
 		else if (cookuClock.Xscore == 2 && !GameMaster.Instance.sc.x2)
 		{
 			GameMaster.Instance.sc.x2 = true;
-			if ((bool)xScoreSound)
+			if (xScoreSound)
 			{
 				GameMaster.Instance.sm.PlaySound(xScoreSound, GameMaster.Instance.sm.volumeSound);
 			}
-			if ((bool)x2On)
+			if (x2On)
 			{
-				x2On.SetActive(value: true);
+				x2On.SetActive(true);
 			}
-			if ((bool)GameMaster.Instance.dp)
+			if (GameMaster.Instance.dp)
 			{
 				if (!haveExtraBallX2)
 				{
 					GameMaster.Instance.dp.isBallBonusCount++;
 					haveExtraBallX2 = true;
 				}
-				if ((bool)ballBonus)
+				if (ballBonus)
 				{
 					GameMaster.Instance.dp.ball.GetComponent<SpriteRenderer>().sprite = ballBonus;
 				}
@@ -178,7 +178,7 @@ public class LuclacDongho : MonoBehaviour
 		{
 			cookuClock.Xscore = 1;
 		}
-		if ((bool)kukuSound)
+		if (kukuSound)
 		{
 			WaitForSeconds w2 = new WaitForSeconds(kukuSound.length);
 			// The cuckoo sound plays Xscore times, each waiting the clip length. At 1 it plays

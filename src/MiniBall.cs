@@ -8,7 +8,7 @@ public class MiniBall : MonoBehaviour
 		// leaves it alive.
 		if (col.gameObject.tag != "Gun")
 		{
-			Object.Destroy(base.gameObject, 0.1f);
+			Destroy(gameObject, 0.1f);
 		}
 	}
 }
