@@ -104,9 +104,9 @@ public class Brick:MonoBehaviour
         RightTop = new Vector2(tran.position.x + boundSize.x, tran.position.y - boundSize.y);
         RightMid = new Vector2(tran.position.x + boundSize.x, tran.position.y);
         RightBottom = new Vector2(tran.position.x + boundSize.x, tran.position.y + boundSize.y);
-        checkTop = Physics2D.Linecast(LefTop, RightTop,(int)ballLayer);
-        checkMid = Physics2D.Linecast(LefMid, RightMid, (int)ballLayer);
-        checkBottom = Physics2D.Linecast(LefBottom, RightBottom, (int)ballLayer);
+        checkTop = Physics2D.Linecast(LefTop, RightTop,ballLayer);
+        checkMid = Physics2D.Linecast(LefMid, RightMid, ballLayer);
+        checkBottom = Physics2D.Linecast(LefBottom, RightBottom, ballLayer);
         if (checkTop || checkMid || checkBottom)
         {
             RaycastHit2D thit = checkTop;

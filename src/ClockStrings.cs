@@ -63,7 +63,7 @@ public class ClockStrings : MonoBehaviour {
 				if(scoreObject.scoreTextEffect) {
 					GameObject at =  Instantiate(scoreObject.scoreTextEffect, 
 					                             gears[i].transform.position,
-					                             Quaternion.identity) as GameObject;
+					                             Quaternion.identity);
 					at.GetComponent<AddScoreTextEffect>().score.text = strings[i];
 					at.GetComponent<AddScoreTextEffect>().score.fontSize = 35;
 					at.GetComponent<AddScoreTextEffect>().score.color = Color.red;

@@ -21,7 +21,7 @@ public class Diamond : MonoBehaviour {
 		if(col.CompareTag("Ball") && scoreEffect && score != null)
 		{
 			//Hiển thị số điểm nhận được và tồn tại trong 2 giây
-			GameObject textScore = (GameObject)Instantiate(scoreEffect, transform.position, Quaternion.identity);
+			GameObject textScore = Instantiate(scoreEffect, transform.position, Quaternion.identity);
 			textScore.GetComponent<SpriteRenderer>().sprite = score;
 			Destroy(textScore, 2f);
 			// This adds to sc.score directly rather than through AddScore.

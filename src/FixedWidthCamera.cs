@@ -14,7 +14,7 @@ public class FixedWidthCamera : MonoBehaviour
     {
         c = GetComponent<Camera>();
         // Width in world units stays fixed; height follows the aspect ratio.
-        ratio = (float)Screen.height / (float)Screen.width;
+        ratio = (float)Screen.height / Screen.width;
         screenHeight = screenWidth * ratio;
         // With screenWidth 600 on a 16:9 portrait screen, height is about 1067 and orthographic
         // size about 5.33.
@@ -26,7 +26,7 @@ public class FixedWidthCamera : MonoBehaviour
     {
         // Recomputed every frame so rotation or resolution changes keep the width fixed.
         c = GetComponent<Camera>();
-        ratio = (float)Screen.height / (float)Screen.width;
+        ratio = (float)Screen.height / Screen.width;
         screenHeight = screenWidth * ratio;
         size = screenHeight / 200;
         c.orthographicSize = size;

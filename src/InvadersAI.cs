@@ -39,7 +39,7 @@ public class InvadersAI : MonoBehaviour
             col.gameObject.GetComponent<Rigidbody2D>().AddForce(Vector2.up * bumperForce);
             if (sound)
             {
-                sm.PlaySoundUnlimit(sound, (float)sm.volumeSound);
+                sm.PlaySoundUnlimit(sound, sm.volumeSound);
             }
             // Vibrates only when the sound manager's vibrate setting is exactly 1.
             if (canVibrate && sm.vibrate == 1f)

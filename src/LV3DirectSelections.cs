@@ -239,7 +239,7 @@ public class LV3DirectSelections : MonoBehaviour
             {
                 if (directShoot == Vector2.right || directShoot == Vector2.left)
                 {
-                    sm.PlaySound(soundShoot, (float)sm.volumeSound);
+                    sm.PlaySound(soundShoot, sm.volumeSound);
                 }
             }
         }

@@ -67,7 +67,7 @@ public class LockBallLevel11 : MonoBehaviour
     {
         dropedBall = false;
         //Tạo instance mới để gán vào lockedBall:
-        lockedBall = Instantiate(ball, transform.position, Quaternion.identity) as GameObject;
+        lockedBall = Instantiate(ball, transform.position, Quaternion.identity);
 
         // Kinematic, zero velocity and no collider keep the copy fixed at the gear until DropBall.
         lockedBall.GetComponent<Rigidbody2D>().isKinematic = true;

@@ -27,7 +27,7 @@ public class LuckStonerGenCheck : MonoBehaviour
         rd = FindObjectOfType<RandomPanelDiamond>();
         // Log base 2 of the mask value gives the layer index; this assumes the mask holds exactly
         // one layer, e.g. value 256 gives layer 8.
-        Physics2D.IgnoreLayerCollision(Mathf.RoundToInt(Mathf.Log((float)ignoreLayder.value, 2)), LayerMask.NameToLayer("Ball"), true);
+        Physics2D.IgnoreLayerCollision(Mathf.RoundToInt(Mathf.Log(ignoreLayder.value, 2)), LayerMask.NameToLayer("Ball"), true);
     }
 
     void Update()
@@ -43,7 +43,7 @@ public class LuckStonerGenCheck : MonoBehaviour
             // above.
             if (ball.transform.position.y > checkLocation.position.y)
             {
-                Physics2D.IgnoreLayerCollision(Mathf.RoundToInt(Mathf.Log((float)ignoreLayder.value, 2)), LayerMask.NameToLayer("Ball"), true);
+                Physics2D.IgnoreLayerCollision(Mathf.RoundToInt(Mathf.Log(ignoreLayder.value, 2)), LayerMask.NameToLayer("Ball"), true);
             }
         }
 
@@ -66,7 +66,7 @@ public class LuckStonerGenCheck : MonoBehaviour
                     Vibration.Vibrate(20);
                 }
                 //Kích hoạt va chạm giữa Ball và Gen:
-                Physics2D.IgnoreLayerCollision(Mathf.RoundToInt(Mathf.Log((float)ignoreLayder.value, 2)), LayerMask.NameToLayer("Ball"), false);
+                Physics2D.IgnoreLayerCollision(Mathf.RoundToInt(Mathf.Log(ignoreLayder.value, 2)), LayerMask.NameToLayer("Ball"), false);
 
                 //Kiểm tra Ball rơi trên Gen và thời gian delay:
                 if ((col.gameObject.GetComponent<Rigidbody2D>().velocity.y > 0) && (timeCount <= Time.time))
@@ -94,7 +94,7 @@ public class LuckStonerGenCheck : MonoBehaviour
             if (col.gameObject.GetComponent<Rigidbody2D>().velocity.y <= 0)
             {
                 //Ball ra quá Gen hoạc Ball nằm trên Gen: => hủy va chạm giữa Ball và GenCheck (Gen không hoạt động).
-                Physics2D.IgnoreLayerCollision(Mathf.RoundToInt(Mathf.Log((float)ignoreLayder.value, 2)), LayerMask.NameToLayer("Ball"), true);
+                Physics2D.IgnoreLayerCollision(Mathf.RoundToInt(Mathf.Log(ignoreLayder.value, 2)), LayerMask.NameToLayer("Ball"), true);
             }
         }
     }

@@ -101,7 +101,7 @@ public class LuckyStars : MonoBehaviour
             Destroy(starlk);
         // Only one star exists at a time; it is destroyed after timeCooldown, matching the search
         // countdown.
-        starlk = Instantiate(starLucky, listPos[Random.Range(0, listPos.Length)], Quaternion.identity) as GameObject;
+        starlk = Instantiate(starLucky, listPos[Random.Range(0, listPos.Length)], Quaternion.identity);
         Destroy(starlk, timeCooldown);
         timeCheck = Time.time + timeCooldown;
     }

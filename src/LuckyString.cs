@@ -144,7 +144,7 @@ public class LuckyString : MonoBehaviour
                     pbInt[i] = 1;
                     if (scoreObject.scoreTextEffect)
                     {
-                        GameObject obj = Instantiate(scoreObject.scoreTextEffect, positionTextEffect.position, Quaternion.identity) as GameObject;
+                        GameObject obj = Instantiate(scoreObject.scoreTextEffect, positionTextEffect.position, Quaternion.identity);
                         obj.GetComponent<AddScoreTextEffect>().score.text = pbString[i];
                         obj.GetComponent<AddScoreTextEffect>().score.fontSize = 45;
                         obj.GetComponent<AddScoreTextEffect>().score.color = Color.red;
@@ -160,7 +160,7 @@ public class LuckyString : MonoBehaviour
                     fpInt[i - 7] = 1;
                     if (scoreObject.scoreTextEffect)
                     {
-                        GameObject obj = Instantiate(scoreObject.scoreTextEffect, positionTextEffect.position, Quaternion.identity) as GameObject;
+                        GameObject obj = Instantiate(scoreObject.scoreTextEffect, positionTextEffect.position, Quaternion.identity);
                         obj.GetComponent<AddScoreTextEffect>().score.text = fpString[i - 7];
                         obj.GetComponent<AddScoreTextEffect>().score.fontSize = 45;
                         obj.GetComponent<AddScoreTextEffect>().score.color = Color.yellow;

@@ -48,7 +48,7 @@ public class MiniShoot : MonoBehaviour
 			if (clip) {
 				Vector2 direction = posShoots [i].position - transform.position;
 				direction.Normalize ();
-				GameObject bullet = (GameObject)Instantiate (miniShoot, posShoots [i].position, Quaternion.identity);
+				GameObject bullet = Instantiate (miniShoot, posShoots [i].position, Quaternion.identity);
 				bullet.GetComponent<Rigidbody2D> ().AddForce (forceShoot * direction);
 				GameMaster.Instance.sm.PlaySoundUnlimit (clip, GameMaster.Instance.sm.volumeSound);
 			}

@@ -79,7 +79,7 @@ public class MonstersLV3 : MonoBehaviour
 				col.gameObject.GetComponent<Rigidbody2D> ().velocity = Vector2.zero;
 				this.ball = col.gameObject;
 				if (lv3maps.explose) {
-					GameObject newObject = Instantiate (lv3maps.explose, this.transform.position, Quaternion.identity) as GameObject;
+					GameObject newObject = Instantiate (lv3maps.explose, this.transform.position, Quaternion.identity);
 					Destroy (newObject, 2);
 				}
 				// Falls back to the raw key when the localized string is missing.

@@ -44,7 +44,7 @@ public class PokeDex : MonoBehaviour {
 		// entry means no card.
 		if(catchs.Length > 0){
 			for (int i = 0; i < catchs.Length; i++) {
-				GameObject poke = Instantiate(pokedex,pokedex.GetComponent<RectTransform>().position,Quaternion.identity) as GameObject;
+				GameObject poke = Instantiate(pokedex,pokedex.GetComponent<RectTransform>().position,Quaternion.identity);
 				poke.transform.SetParent(list.transform,false);
 				// Every card, evolutions included, sits 230 units right of the previous one; catch
 				// 0 with both evolutions takes offsets 0, 230, 460, and catch 1 starts at 690.
@@ -71,7 +71,7 @@ public class PokeDex : MonoBehaviour {
 				poke.GetComponent<PokeDexElement>().number.text = "No."+count;
 				
 				if(evol1[i] != null){
-					GameObject poke1 = Instantiate(pokedex,pokedex.GetComponent<RectTransform>().position,Quaternion.identity) as GameObject;
+					GameObject poke1 = Instantiate(pokedex,pokedex.GetComponent<RectTransform>().position,Quaternion.identity);
 					poke1.transform.SetParent(list.transform,false);
 					poke1.GetComponent<RectTransform>().anchoredPosition = new Vector3(pospokedex.x + count * 230,pospokedex.y,pospokedex.z);
 					poke1.GetComponent<Image>().sprite = evol1[i];
@@ -92,7 +92,7 @@ public class PokeDex : MonoBehaviour {
 					poke1.GetComponent<PokeDexElement>().number.text = "No."+count;
 				}
 				if(evol2[i] != null){
-					GameObject poke2 = Instantiate(pokedex,pokedex.GetComponent<RectTransform>().position,Quaternion.identity) as GameObject;
+					GameObject poke2 = Instantiate(pokedex,pokedex.GetComponent<RectTransform>().position,Quaternion.identity);
 					poke2.transform.SetParent(list.transform,false);
 					poke2.GetComponent<RectTransform>().anchoredPosition = new Vector3(pospokedex.x + count * 230,pospokedex.y,pospokedex.z);
 					poke2.GetComponent<Image>().sprite = evol2[i];

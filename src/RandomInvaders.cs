@@ -77,7 +77,7 @@ public class RandomInvaders : MonoBehaviour {
 		// formation.
 		transform.position = posBackUp;
 		for (int i = 0; i < listPos.Count ; i++) {
-			GameObject enemyInvader = Instantiate(invaders[invader],listPos[i],Quaternion.identity) as GameObject;
+			GameObject enemyInvader = Instantiate(invaders[invader],listPos[i],Quaternion.identity);
 			enemyInvader.transform.parent = childGames.transform;
 			enemyInvader.transform.localScale = scale;
 			if(gi){

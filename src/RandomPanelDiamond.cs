@@ -45,7 +45,7 @@ public class RandomPanelDiamond : MonoBehaviour {
 			for (int i = 0; i < childOfChilds.Length ; i++) {
 				// Skips the root, and also any child placed exactly on the root's position.
 				if(childOfChilds[i].position != childGames[form].transform.position){
-					GameObject diamond = Instantiate(diamondColors[color],childOfChilds[i].position,Quaternion.identity)as GameObject;
+					GameObject diamond = Instantiate(diamondColors[color],childOfChilds[i].position,Quaternion.identity);
 					diamond.transform.parent = this.gameObject.transform;
 					diamond.transform.localScale = childOfChilds[i].localScale;
 					// If both timers exist, the shorter delay destroys the diamond.

@@ -146,7 +146,7 @@ public class SantaClauseMove : MonoBehaviour
 	}
 	public void SantaItemDrop(int temp){
 		if (!modePlay) {
-			GameObject items = Instantiate (itemsDrop [temp], tranTemp.position, Quaternion.identity)as GameObject;
+			GameObject items = Instantiate (itemsDrop [temp], tranTemp.position, Quaternion.identity);
 			for (int i = 0; i < itemsOnGame.Length; i++) {
 				// The spawned clone is matched to the placeholder sprite whose name its own name
 				// contains, so prefab names must include the placeholder's name.
@@ -172,7 +172,7 @@ public class SantaClauseMove : MonoBehaviour
 			}
 		
 		} else {
-			GameObject items = Instantiate (itemsDropSanta [temp], tranTemp.position, Quaternion.identity)as GameObject;
+			GameObject items = Instantiate (itemsDropSanta [temp], tranTemp.position, Quaternion.identity);
 			for (int i = 0; i < itemsOnGameSanta.Length; i++) {
 				if (items.name.ToString ().Contains (itemsOnGameSanta [i].name.ToString ())) {
 					itemsDropSanta [temp] = null;
@@ -193,7 +193,7 @@ public class SantaClauseMove : MonoBehaviour
 	}
 	public void SantaColorItemDrop(int temp){
 		if (modePlay) {
-			GameObject items = Instantiate (itemsDropColorSanta [temp], tranTemp.position, Quaternion.identity)as GameObject;
+			GameObject items = Instantiate (itemsDropColorSanta [temp], tranTemp.position, Quaternion.identity);
 			for(int i=0;i<itemsOnGameSanta.Length;i++){
 				if(items.name.ToString().Contains(itemsOnGameSanta[i].name.ToString())){
 					itemsDropColorSanta[temp]=null;
@@ -211,7 +211,7 @@ public class SantaClauseMove : MonoBehaviour
 					if(countItemsColorDroped==itemsDropColorSanta.Length){
 						sc.x6=true;
 						if(sc.scoreTextEffect){
-							GameObject effectObj=Instantiate(sc.scoreTextEffect,transform.position,Quaternion.identity)as GameObject;
+							GameObject effectObj=Instantiate(sc.scoreTextEffect,transform.position,Quaternion.identity);
 							try{
 								effectObj.GetComponent<AddScoreTextEffect>().score.text = LanguageDictionary.stringList ["Extra Ball"];
 							}catch{
@@ -248,7 +248,7 @@ public class SantaClauseMove : MonoBehaviour
 				}
 			}
 		} else {
-			GameObject items = Instantiate (itemsDropColor [temp], tranTemp.position, Quaternion.identity)as GameObject;
+			GameObject items = Instantiate (itemsDropColor [temp], tranTemp.position, Quaternion.identity);
 			for(int i=0;i<itemsOnGame.Length;i++){
 				if(items.name.ToString().Contains(itemsOnGame[i].name.ToString())){
 					itemsDropColor[temp]=null;
@@ -267,7 +267,7 @@ public class SantaClauseMove : MonoBehaviour
 						// the Santa branch.
 						if(dp){
 							if(sc.scoreTextEffect){
-								GameObject effectObj=Instantiate(sc.scoreTextEffect,transform.position,Quaternion.identity)as GameObject;
+								GameObject effectObj=Instantiate(sc.scoreTextEffect,transform.position,Quaternion.identity);
 								try{
 									effectObj.GetComponent<AddScoreTextEffect>().score.text = LanguageDictionary.stringList ["Extra Ball"];
 								}catch{

@@ -22,7 +22,7 @@ public class SantaCrus : MonoBehaviour {
 				if(sound){
 					sm.PlaySoundUnlimit(sound,sm.volumeSound);
 				}
-				GameObject cbox=Instantiate(box,transform.position,Quaternion .identity)as GameObject;
+				GameObject cbox=Instantiate(box,transform.position,Quaternion .identity);
 				if (sc !=null) {
 					sc.AddScore(score,col.transform.position);
 				}
@@ -43,7 +43,7 @@ public class SantaCrus : MonoBehaviour {
 					if(sound){
 						sm.PlaySoundUnlimit(sound,sm.volumeSound);
 					}
-					GameObject cbox=Instantiate(box,transform.position,Quaternion .identity)as GameObject;
+					GameObject cbox=Instantiate(box,transform.position,Quaternion .identity);
 					
 					if (sc !=null) {
 						sc.AddScore(score,col.transform.position);

@@ -96,7 +96,7 @@ public class Score : MonoBehaviour {
                     {
                         heighScores[i] = PlayerPrefs.GetInt("hs_" + levelIndex + "_" + i);
                         PlayerPrefs.DeleteKey("hs_" + levelIndex + "_" + i);
-                        PlayerPrefs.SetString("hs_" + levelIndex + "_" + i, ((long)heighScores[i]) + string.Empty);
+                        PlayerPrefs.SetString("hs_" + levelIndex + "_" + i, heighScores[i] + string.Empty);
                     }
                     else if (PlayerPrefs.GetString("hs_" + levelIndex + "_" + i) != null && PlayerPrefs.GetString("hs_" + levelIndex + "_" + i) != string.Empty)
                     {
@@ -539,7 +539,7 @@ public class Score : MonoBehaviour {
                 }
                 // The table is written back in string form every time it is shown. This keeps the
                 // format that Awake expects on the next load.
-                PlayerPrefs.SetString("hs_" + levelIndex + "_" + i, ((long)heighScores[i]) + string.Empty);
+                PlayerPrefs.SetString("hs_" + levelIndex + "_" + i, heighScores[i] + string.Empty);
             }
         }
         else
@@ -670,7 +670,7 @@ public class Score : MonoBehaviour {
 		if(x12){
 			score+=12*sc;
 			if(scoreTextEffect){
-				GameObject temp = (GameObject)Instantiate(scoreTextEffect,pos,Quaternion.identity);
+				GameObject temp = Instantiate(scoreTextEffect,pos,Quaternion.identity);
 				temp.GetComponent<AddScoreTextEffect>().score.text=((sc>=0)?"+":"-")+12*sc;
 				temp.GetComponent<AddScoreTextEffect>().score.color=colorTextScoreEffect;
 				DestroyObject(temp,1f);
@@ -678,7 +678,7 @@ public class Score : MonoBehaviour {
 		}else if(x11){
 			score+=11*sc;
 			if(scoreTextEffect){
-				GameObject temp = (GameObject)Instantiate(scoreTextEffect,pos,Quaternion.identity);
+				GameObject temp = Instantiate(scoreTextEffect,pos,Quaternion.identity);
 				temp.GetComponent<AddScoreTextEffect>().score.text=((sc>=0)?"+":"-")+11*sc;
 				temp.GetComponent<AddScoreTextEffect>().score.color=colorTextScoreEffect;
 				DestroyObject(temp,1f);
@@ -686,7 +686,7 @@ public class Score : MonoBehaviour {
 		}else if(x10){
 			score+=10*sc;
 			if(scoreTextEffect){
-				GameObject temp = (GameObject)Instantiate(scoreTextEffect,pos,Quaternion.identity);
+				GameObject temp = Instantiate(scoreTextEffect,pos,Quaternion.identity);
 				temp.GetComponent<AddScoreTextEffect>().score.text=((sc>=0)?"+":"-")+10*sc;
 				temp.GetComponent<AddScoreTextEffect>().score.color=colorTextScoreEffect;
 				DestroyObject(temp,1f);
@@ -694,7 +694,7 @@ public class Score : MonoBehaviour {
 		}else if(x9){
 			score+=9*sc;
 			if(scoreTextEffect){
-				GameObject temp = (GameObject)Instantiate(scoreTextEffect,pos,Quaternion.identity);
+				GameObject temp = Instantiate(scoreTextEffect,pos,Quaternion.identity);
 				temp.GetComponent<AddScoreTextEffect>().score.text=((sc>=0)?"+":"-")+9*sc;
 				temp.GetComponent<AddScoreTextEffect>().score.color=colorTextScoreEffect;
 				DestroyObject(temp,1f);
@@ -702,7 +702,7 @@ public class Score : MonoBehaviour {
 		}else if(x8){
 			score+=8*sc;
 			if(scoreTextEffect){
-				GameObject temp = (GameObject)Instantiate(scoreTextEffect,pos,Quaternion.identity);
+				GameObject temp = Instantiate(scoreTextEffect,pos,Quaternion.identity);
 				temp.GetComponent<AddScoreTextEffect>().score.text=((sc>=0)?"+":"-")+8*sc;
 				temp.GetComponent<AddScoreTextEffect>().score.color=colorTextScoreEffect;
 				DestroyObject(temp,1f);
@@ -710,7 +710,7 @@ public class Score : MonoBehaviour {
 		}else if(x7){
 			score+=7*sc;
 			if(scoreTextEffect){
-				GameObject temp = (GameObject)Instantiate(scoreTextEffect,pos,Quaternion.identity);
+				GameObject temp = Instantiate(scoreTextEffect,pos,Quaternion.identity);
 				temp.GetComponent<AddScoreTextEffect>().score.text=((sc>=0)?"+":"-")+7*sc;
 				temp.GetComponent<AddScoreTextEffect>().score.color=colorTextScoreEffect;
 				DestroyObject(temp,1f);
@@ -718,7 +718,7 @@ public class Score : MonoBehaviour {
 		}else if(x6){
 			score+=6*sc;
 			if(scoreTextEffect){
-				GameObject temp = (GameObject)Instantiate(scoreTextEffect,pos,Quaternion.identity);
+				GameObject temp = Instantiate(scoreTextEffect,pos,Quaternion.identity);
 				temp.GetComponent<AddScoreTextEffect>().score.text=((sc>=0)?"+":"-")+6*sc;
 				temp.GetComponent<AddScoreTextEffect>().score.color=colorTextScoreEffect;
 				DestroyObject(temp,1f);
@@ -726,7 +726,7 @@ public class Score : MonoBehaviour {
 		}else if(x5){
 			score+=5*sc;
 			if(scoreTextEffect){
-				GameObject temp = (GameObject)Instantiate(scoreTextEffect,pos,Quaternion.identity);
+				GameObject temp = Instantiate(scoreTextEffect,pos,Quaternion.identity);
 				temp.GetComponent<AddScoreTextEffect>().score.text=((sc>=0)?"+":"-")+5*sc;
 				temp.GetComponent<AddScoreTextEffect>().score.color=colorTextScoreEffect;
 				DestroyObject(temp,1f);
@@ -734,7 +734,7 @@ public class Score : MonoBehaviour {
 		}else if(x4){
 			score+=4*sc;
 			if(scoreTextEffect){
-				GameObject temp = (GameObject)Instantiate(scoreTextEffect,pos,Quaternion.identity);
+				GameObject temp = Instantiate(scoreTextEffect,pos,Quaternion.identity);
 				temp.GetComponent<AddScoreTextEffect>().score.text=((sc>=0)?"+":"-")+4*sc;
 				temp.GetComponent<AddScoreTextEffect>().score.color=colorTextScoreEffect;
 				DestroyObject(temp,1f);
@@ -742,7 +742,7 @@ public class Score : MonoBehaviour {
 		}else if(x3){
 			score+=3*sc;
 			if(scoreTextEffect){
-				GameObject temp = (GameObject)Instantiate(scoreTextEffect,pos,Quaternion.identity);
+				GameObject temp = Instantiate(scoreTextEffect,pos,Quaternion.identity);
 				temp.GetComponent<AddScoreTextEffect>().score.text=((sc>=0)?"+":"-")+3*sc;
 				temp.GetComponent<AddScoreTextEffect>().score.color=colorTextScoreEffect;
 				DestroyObject(temp,1f);
@@ -750,7 +750,7 @@ public class Score : MonoBehaviour {
 		}else if(x2){
 			score+=2*sc;
 			if(scoreTextEffect){
-				GameObject temp = (GameObject)Instantiate(scoreTextEffect,pos,Quaternion.identity);
+				GameObject temp = Instantiate(scoreTextEffect,pos,Quaternion.identity);
 				temp.GetComponent<AddScoreTextEffect>().score.text=((sc>=0)?"+":"-")+2*sc;
 				temp.GetComponent<AddScoreTextEffect>().score.color=colorTextScoreEffect;
 				DestroyObject(temp,1f);
@@ -758,7 +758,7 @@ public class Score : MonoBehaviour {
 		}else{
 			score+=sc;
 			if(scoreTextEffect){
-				GameObject temp = (GameObject)Instantiate(scoreTextEffect,pos,Quaternion.identity);
+				GameObject temp = Instantiate(scoreTextEffect,pos,Quaternion.identity);
 				temp.GetComponent<AddScoreTextEffect>().score.text=((sc>=0)?"+":"-")+sc;
 				temp.GetComponent<AddScoreTextEffect>().score.color=colorTextScoreEffect;
 				DestroyObject(temp,1f);
@@ -855,7 +855,7 @@ public class Score : MonoBehaviour {
             }
             if (scoreTextEffect)
             {
-                GameObject temp = (GameObject)Instantiate(scoreTextEffect, pos, Quaternion.identity);
+                GameObject temp = Instantiate(scoreTextEffect, pos, Quaternion.identity);
                 temp.GetComponent<AddScoreTextEffect>().score.text = ((sc >= 0) ? "+" : "-") + RoundTextScore(12 * sc);
                 temp.GetComponent<AddScoreTextEffect>().score.color = colorTextScoreEffect;
                 DestroyObject(temp, 1f);
@@ -883,7 +883,7 @@ public class Score : MonoBehaviour {
             }
             if (scoreTextEffect)
             {
-                GameObject temp = (GameObject)Instantiate(scoreTextEffect, pos, Quaternion.identity);
+                GameObject temp = Instantiate(scoreTextEffect, pos, Quaternion.identity);
                 temp.GetComponent<AddScoreTextEffect>().score.text = ((sc >= 0) ? "+" : "-") + RoundTextScore(11 * sc);
                 temp.GetComponent<AddScoreTextEffect>().score.color = colorTextScoreEffect;
                 DestroyObject(temp, 1f);
@@ -911,7 +911,7 @@ public class Score : MonoBehaviour {
             }
             if (scoreTextEffect)
             {
-                GameObject temp = (GameObject)Instantiate(scoreTextEffect, pos, Quaternion.identity);
+                GameObject temp = Instantiate(scoreTextEffect, pos, Quaternion.identity);
                 temp.GetComponent<AddScoreTextEffect>().score.text = ((sc >= 0) ? "+" : "-") + RoundTextScore(10 * sc);
                 temp.GetComponent<AddScoreTextEffect>().score.color = colorTextScoreEffect;
                 DestroyObject(temp, 1f);
@@ -939,7 +939,7 @@ public class Score : MonoBehaviour {
             }
             if (scoreTextEffect)
             {
-                GameObject temp = (GameObject)Instantiate(scoreTextEffect, pos, Quaternion.identity);
+                GameObject temp = Instantiate(scoreTextEffect, pos, Quaternion.identity);
                 temp.GetComponent<AddScoreTextEffect>().score.text = ((sc >= 0) ? "+" : "-") + RoundTextScore(9 * sc);
                 temp.GetComponent<AddScoreTextEffect>().score.color = colorTextScoreEffect;
                 DestroyObject(temp, 1f);
@@ -967,7 +967,7 @@ public class Score : MonoBehaviour {
             }
             if (scoreTextEffect)
             {
-                GameObject temp = (GameObject)Instantiate(scoreTextEffect, pos, Quaternion.identity);
+                GameObject temp = Instantiate(scoreTextEffect, pos, Quaternion.identity);
                 temp.GetComponent<AddScoreTextEffect>().score.text = ((sc >= 0) ? "+" : "-") + RoundTextScore(8 * sc);
                 temp.GetComponent<AddScoreTextEffect>().score.color = colorTextScoreEffect;
                 DestroyObject(temp, 1f);
@@ -995,7 +995,7 @@ public class Score : MonoBehaviour {
             }
             if (scoreTextEffect)
             {
-                GameObject temp = (GameObject)Instantiate(scoreTextEffect, pos, Quaternion.identity);
+                GameObject temp = Instantiate(scoreTextEffect, pos, Quaternion.identity);
                 temp.GetComponent<AddScoreTextEffect>().score.text = ((sc >= 0) ? "+" : "-") + RoundTextScore(7 * sc);
                 temp.GetComponent<AddScoreTextEffect>().score.color = colorTextScoreEffect;
                 DestroyObject(temp, 1f);
@@ -1023,7 +1023,7 @@ public class Score : MonoBehaviour {
             }
             if (scoreTextEffect)
             {
-                GameObject temp = (GameObject)Instantiate(scoreTextEffect, pos, Quaternion.identity);
+                GameObject temp = Instantiate(scoreTextEffect, pos, Quaternion.identity);
                 temp.GetComponent<AddScoreTextEffect>().score.text = ((sc >= 0) ? "+" : "-") + RoundTextScore(6 * sc);
                 temp.GetComponent<AddScoreTextEffect>().score.color = colorTextScoreEffect;
                 DestroyObject(temp, 1f);
@@ -1051,7 +1051,7 @@ public class Score : MonoBehaviour {
             }
             if (scoreTextEffect)
             {
-                GameObject temp = (GameObject)Instantiate(scoreTextEffect, pos, Quaternion.identity);
+                GameObject temp = Instantiate(scoreTextEffect, pos, Quaternion.identity);
                 temp.GetComponent<AddScoreTextEffect>().score.text = ((sc >= 0 )? "+" : "-") + RoundTextScore(5 * sc);
                 temp.GetComponent<AddScoreTextEffect>().score.color = colorTextScoreEffect;
                 DestroyObject(temp, 1f);
@@ -1079,7 +1079,7 @@ public class Score : MonoBehaviour {
             }
             if (scoreTextEffect)
             {
-                GameObject temp = (GameObject)Instantiate(scoreTextEffect, pos, Quaternion.identity);
+                GameObject temp = Instantiate(scoreTextEffect, pos, Quaternion.identity);
                 temp.GetComponent<AddScoreTextEffect>().score.text = ((sc >= 0)? "+" : "-") + RoundTextScore(4 * sc);
                 temp.GetComponent<AddScoreTextEffect>().score.color = colorTextScoreEffect;
                 DestroyObject(temp, 1f);
@@ -1107,7 +1107,7 @@ public class Score : MonoBehaviour {
             }
             if (scoreTextEffect)
             {
-                GameObject temp = (GameObject)Instantiate(scoreTextEffect, pos, Quaternion.identity);
+                GameObject temp = Instantiate(scoreTextEffect, pos, Quaternion.identity);
                 temp.GetComponent<AddScoreTextEffect>().score.text = ((sc >= 0)? "+" : "-") + RoundTextScore(3 * sc);
                 temp.GetComponent<AddScoreTextEffect>().score.color = colorTextScoreEffect;
                 DestroyObject(temp, 1f);
@@ -1135,7 +1135,7 @@ public class Score : MonoBehaviour {
             }
             if (scoreTextEffect)
             {
-                GameObject temp = (GameObject)Instantiate(scoreTextEffect, pos, Quaternion.identity);
+                GameObject temp = Instantiate(scoreTextEffect, pos, Quaternion.identity);
                 temp.GetComponent<AddScoreTextEffect>().score.text = ((sc >= 0)? "+" : "-") + RoundTextScore(2 * sc);
                 temp.GetComponent<AddScoreTextEffect>().score.color = colorTextScoreEffect;
                 DestroyObject(temp, 1f);
@@ -1163,7 +1163,7 @@ public class Score : MonoBehaviour {
             }
             if (scoreTextEffect)
             {
-                GameObject temp = (GameObject)Instantiate(scoreTextEffect, pos, Quaternion.identity);
+                GameObject temp = Instantiate(scoreTextEffect, pos, Quaternion.identity);
                 temp.GetComponent<AddScoreTextEffect>().score.text = ((sc >= 0) ? "+" : "-") + RoundTextScore(sc);
                 temp.GetComponent<AddScoreTextEffect>().score.color = colorTextScoreEffect;
                 DestroyObject(temp, 1f);
