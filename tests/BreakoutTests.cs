@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Table 4, breakout (J30).</summary>
+/// <summary>Table 4, breakout.</summary>
 public class BreakoutTests : GameTest
 {
     ReadDataLv4 data;

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Multiplayer match, achievements and leaderboards through the plug-in (J15, J16).</summary>
+/// <summary>Multiplayer match, achievements and leaderboards through the plug-in.</summary>
 public class MatchTests : GameTest
 {
     [Fact]

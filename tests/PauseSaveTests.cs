@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Pause menu, save and resume, help and rate panels (J12-J14).</summary>
+/// <summary>Pause menu, save and resume, help and rate panels.</summary>
 public class PauseSaveTests : GameTest
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The jobs of the start: menu, play, launch, flippers, drains and game over (J1-J3, J7, J8, J10, J11).</summary>
+/// <summary>The jobs of the start: menu, play, launch, flippers, drains and game over.</summary>
 public class StartTests : GameTest
 {
     [Fact]

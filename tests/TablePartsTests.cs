@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Parts used on several tables (J21-J27), on table 1 with the ball in play.</summary>
+/// <summary>Parts used on several tables, on table 1 with the ball in play.</summary>
 public class TablePartsTests : GameTest
 {
     // The table is loaded and each test adds its parts before the first frame, as a scene holds them.

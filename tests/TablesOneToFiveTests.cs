@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Tables 1, 2, 3 and 5: letters, word lane, monsters, slot machine and mini-games (J28, J29, J31).</summary>
+/// <summary>Tables 1, 2, 3 and 5: letters, word lane, monsters, slot machine and mini-games.</summary>
 public class TablesOneToFiveTests : GameTest
 {
     [Fact]

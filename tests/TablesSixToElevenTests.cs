@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Tables 6 to 11: rings, cannon, symbol rows, snowman, rainbow and clock (J32-J37).</summary>
+/// <summary>Tables 6 to 11: rings, cannon, symbol rows, snowman, rainbow and clock.</summary>
 public class TablesSixToElevenTests : GameTest
 {
     static SpriteRenderer Sprite(string name, Transform parent = null) => Scenes.Make(name, parent).AddComponent<SpriteRenderer>();
