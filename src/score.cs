@@ -659,8 +659,7 @@ public class Score : MonoBehaviour {
         // In long-score mode both overloads forward to AddScore_Ex. The int score field is then
         // left unchanged.
         if (score_larger) {
-            long tmp = sc;
-            AddScore_Ex(tmp,pos);
+            AddScore_Ex(sc,pos);
             return;
         }
         // No score is added at all while sp.ready is true.
@@ -778,8 +777,7 @@ public class Score : MonoBehaviour {
 	/// </summary>
 	public void AddScore(int sc){
         if (score_larger) {
-            long tmp = sc;
-            AddScore_Ex(tmp);
+            AddScore_Ex(sc);
             return;
         }
         if (sp.ready) {
